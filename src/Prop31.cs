@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class Prop31 : PropBase<Prop31>
+{
+    public GameObject _laserGun;
+    Animator _ani;
+    MK.Audio.AudioDatas _audioData;
+
+    void Start()
+    {
+        _ani = gameObject.GetComponent<Animator>();
+        _audioData = ManageTemplate<MK.Audio.AudioDatas>.Instance;
+        new MK.Audio.mAudio(gameObject, false, _audioData.PropDrop);
+    }
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        // The pickup spawns the laser gun once, then removes itself from the list and disables its
+        // collider so it cannot fire twice.
+        if (other.tag == "PlayerHeadTrigger" || other.tag == "PropTrigger")
+        {
+            Instantiate(_laserGun);
+            _ani.SetTrigger("end");
+            CameraShake();
+            DeleteInList(gameObject);
+            DestoryCollider(gameObject.GetComponent<CircleCollider2D>());
+        }
+    }
+}
