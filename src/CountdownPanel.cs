@@ -94,8 +94,8 @@ public class CountdownPanel : ControllerSingleton<CountdownPanel>
         //引发金币加成...
         if (_isStart)
         {
-            ManageTemplate<ScoreManage>.Instance.mSetScoreUI();
-            ManageTemplate<ScoreManage>.Instance.mSetGoldUI();
+            ManageTemplate<ScoreManage>.Instance.mSetScoreUI(1);
+            ManageTemplate<ScoreManage>.Instance.mSetGoldUI(1000);
             ManageTemplate<ScoreManage>.Instance.mSetBest();
             ManageTemplate<PopupScoreManage>.Instance.mPopupScore(pos, 1000 * ManageTemplate<ScoreManage>.Instance.mIsDouble);
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using CALNELIA;
+using Common = CALNELIA.Common;
 
 /// <summary>
 /// Button control mode (2): a click picks one of four directions by its angle from straight up

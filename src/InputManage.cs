@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
-using CALNELIA;
+using Common = CALNELIA.Common;
 
 /// <summary>
 /// Swipe control for modes 0 and 1; it turns each drag into at most two queued turns.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using MK.Audio;
+using CALNELIA.Audio;
 
 /// <summary>
 /// 道具30 - UFO

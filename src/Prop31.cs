@@ -4,13 +4,13 @@ public class Prop31 : PropBase<Prop31>
 {
     public GameObject _laserGun;
     Animator _ani;
-    MK.Audio.AudioDatas _audioData;
+    CALNELIA.Audio.AudioDatas _audioData;
 
     void Start()
     {
         _ani = gameObject.GetComponent<Animator>();
-        _audioData = ManageTemplate<MK.Audio.AudioDatas>.Instance;
-        new MK.Audio.mAudio(gameObject, false, _audioData.PropDrop);
+        _audioData = ManageTemplate<CALNELIA.Audio.AudioDatas>.Instance;
+        new CALNELIA.Audio.mAudio(gameObject, false, _audioData.PropDrop);
     }
 
     void OnTriggerEnter2D(Collider2D other)

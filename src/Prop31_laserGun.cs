@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-using MK.Audio;
+using CALNELIA.Audio;
 
 public class Prop31_laserGun : MonoBehaviour
 {

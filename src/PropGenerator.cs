@@ -132,7 +132,7 @@ public class PropGenerator : ManageTemplate<PropGenerator> {
 		// 获取ID
 		int i = GetCurrentID();
 
-		_propEffect = Instantiate(_res, _propIcon.mFirstPos, Quaternion.identity) as GameObject;
+		_propEffect = Object.Instantiate(_res, _propIcon.mFirstPos, Quaternion.identity) as GameObject;
 		_propEffect.GetComponent <PropEmitter>().mStart(_props [i], _propSpriteArray [i], _propIcon.mFirstPos, (Vector3) ManageTemplate <IGrid>.Instance.mGetRandomPos(_area [i]), 
 			Dir.Up, 5.5f, 1.5f);
 

@@ -16,9 +16,9 @@ public class prop09_trigger : PropBase<prop09_trigger>
     private float _timer, _scale;
 
     // 音效
-    MK.Audio.AudioDatas _audioData;
-    MK.Audio.mAudio _audio_bigHead;
-    MK.Audio.mAudio _audio_die;
+    CALNELIA.Audio.AudioDatas _audioData;
+    CALNELIA.Audio.mAudio _audio_bigHead;
+    CALNELIA.Audio.mAudio _audio_die;
 
     /// <summary>
     /// The starting scale is read in Awake, before Start enlarges the head.
@@ -29,9 +29,9 @@ public class prop09_trigger : PropBase<prop09_trigger>
         _scale = 0;
         _originScale = transform.localScale.x;
 
-        _audioData = ManageTemplate<MK.Audio.AudioDatas>.Instance;
-        _audio_bigHead = new MK.Audio.mAudio(gameObject, false, _audioData.BigHead);
-        _audio_die = new MK.Audio.mAudio(gameObject, false, _audioData.PropDie);
+        _audioData = ManageTemplate<CALNELIA.Audio.AudioDatas>.Instance;
+        _audio_bigHead = new CALNELIA.Audio.mAudio(gameObject, false, _audioData.BigHead);
+        _audio_die = new CALNELIA.Audio.mAudio(gameObject, false, _audioData.PropDie);
     }
 
     protected virtual void Start()

@@ -10,6 +10,19 @@ namespace CALNELIA.Common {
 		public const int GuideScene 	= 5;
 	}
 
+	/// <summary>
+	/// 方向; H, V 为镜头抖动的水平和垂直方向
+	/// </summary>
+	public enum Dir {
+		Null,
+		Up,
+		Down,
+		Left,
+		Right,
+		H,
+		V
+	}
+
 	public class SceneID
 	{
 		private int _sceneID;
