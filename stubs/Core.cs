@@ -108,23 +108,7 @@ namespace UnityEngine
         }
 
         /// <summary>Finds an active object by name, or by a path such as "GameCanvas/SceneUI/Score".</summary>
-        public static GameObject Find(string path)
-        {
-            string[] parts = path.Trim('/').Split('/');
-            foreach (GameObject go in Engine.SceneObjects())
-            {
-                if (!go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
-                Transform t = go.transform;
-                bool ok = true;
-                for (int i = parts.Length - 2; i >= 0 && ok; i--)
-                {
-                    t = t.parent;
-                    ok = t != null && t.name == parts[i];
-                }
-                if (ok && (!path.StartsWith("/") || t.parent == null)) return go;
-            }
-            return null;
-        }
+        public static GameObject Find(string path) => Engine.Find(path, false);
 
         public static GameObject FindWithTag(string tag)
         {

@@ -29,6 +29,25 @@ namespace UnityEngine
             return new List<GameObject>(_objects.FindAll(o => !o._asset));
         }
 
+        /// <summary>Finds a scene object by name or by a path of names; inactive ones too if asked.</summary>
+        public static GameObject Find(string path, bool includeInactive)
+        {
+            string[] parts = path.Trim('/').Split('/');
+            foreach (GameObject go in SceneObjects())
+            {
+                if (!(includeInactive || go.activeInHierarchy) || go.name != parts[parts.Length - 1]) continue;
+                Transform t = go.transform;
+                bool ok = true;
+                for (int i = parts.Length - 2; i >= 0 && ok; i--)
+                {
+                    t = t.parent;
+                    ok = t != null && t.name == parts[i];
+                }
+                if (ok && (!path.StartsWith("/") || t.parent == null)) return go;
+            }
+            return null;
+        }
+
         /// <summary>Takes an object out of the scene: it becomes an asset (a prefab or resource).</summary>
         internal static void MakeAsset(GameObject go)
         {
@@ -124,14 +143,14 @@ namespace UnityEngine
             if (obj._destroyed) return;
             if (obj is GameObject go)
             {
+                go._destroyed = true;
                 foreach (Transform c in go.transform._children.ToArray()) DestroyNow(c.gameObject);
                 foreach (Component c in go._components.ToArray()) DestroyNow(c);
-                go._destroyed = true;
                 go.transform.parent?._children.Remove(go.transform);
             }
             else if (obj is Component c)
             {
-                if (c is Transform) { DestroyNow(c.gameObject); return; }
+                if (c is Transform) { if (c.gameObject._destroyed) c._destroyed = true; else DestroyNow(c.gameObject); return; }
                 c._destroyed = true;
                 if (c is MonoBehaviour mb && mb._awoken) mb.Send("OnDestroy");
                 c.gameObject._components.Remove(c);
@@ -266,6 +285,16 @@ namespace UnityEngine
             finally { _loading = false; }
             foreach (GameObject go in SceneObjects())
                 if (go.transform.parent == null && go.activeInHierarchy) AwakeTree(go);
+        }
+
+        /// <summary>Makes prefabs: every object made by the action is an asset, outside the scene, and does not wake.</summary>
+        public static void BuildPrefabs(Action build)
+        {
+            int first = _objects.Count;
+            _loading = true;
+            try { build(); }
+            finally { _loading = false; }
+            for (int i = first; i < _objects.Count; i++) _objects[i]._asset = true;
         }
 
         /// <summary>Sends OnApplicationPause to every script, as the engine does when the app goes to the background.</summary>

@@ -114,6 +114,8 @@ namespace UnityEngine
             else Enter(name);
         }
         public bool HasTrigger(string name) => _triggers.Contains(name);
+        /// <summary>The name of the current state, for the example and the tests.</summary>
+        public string currentState => _state;
 
         void Enter(string state) { _state = state; _time = 0; }
         internal void Step(float dt) { _time += dt * speed; }
@@ -210,7 +212,7 @@ namespace UnityEngine.SceneManagement
         {
             if (endOfFrame) foreach (AsyncOperation op in _async.ToArray())
             {
-                if (op.progress < 0.9f) op.progress = Mathf.Min(0.9f, op.progress + 0.15f);
+                if (op.progress < 0.9f) op.progress = Mathf.Min(0.9f, op.progress + 0.1f);
                 else if (op.allowSceneActivation) { _async.Remove(op); op.progress = 1; op.isDone = true; _pending = op.scene; }
             }
             if (_pending < 0) return;

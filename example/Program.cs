@@ -1,0 +1,19 @@
+// The start: plays the engine's part. Registers the scenes and resources, loads scene 0 and reads
+// one command a line from standard input (see README).
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+    public static void Main()
+    {
+        Scenes.Register();
+        // A phone game: the back key is the Android one.
+        Application.platform = RuntimePlatform.Android;
+        SceneManager.LoadScene(0);
+        string line;
+        while ((line = Console.ReadLine()) != null)
+            if (!Commands.Run(line)) break;
+    }
+}
