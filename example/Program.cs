@@ -11,6 +11,8 @@ public static class Program
         Scenes.Register();
         // A phone game: the back key is the Android one.
         Application.platform = RuntimePlatform.Android;
+        // A fixed seed, so that the same typed commands play the same round.
+        UnityEngine.Random.InitState(1);
         SceneManager.LoadScene(0);
         string line;
         while ((line = Console.ReadLine()) != null)
