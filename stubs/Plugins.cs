@@ -13,7 +13,9 @@ namespace Together
 
         public static void Initialize(string appID) => Debug.Log("[TGSDK] initialized");
         public static void PreloadAd() { }
-        public static bool CouldShowAd(string sceneID) => true;
+        /// <summary>Always true but where a test says otherwise.</summary>
+        public static bool adAvailable = true;
+        public static bool CouldShowAd(string sceneID) => adAvailable;
 
         public static void ShowAd(string sceneID)
         {

@@ -29,6 +29,21 @@ public static class Play
         Run("call MenuGameCanvas/PlayAdsPanel Btn_PlayGame", "frames 50");
     }
 
+    /// <summary>Runs the action and returns what it logged.</summary>
+    public static string Logged(Action action)
+    {
+        var log = new System.Text.StringBuilder();
+        Action<string> old = Debug.LogHandler;
+        Debug.LogHandler = s => log.AppendLine(s);
+        try { action(); }
+        finally { Debug.LogHandler = old; }
+        return log.ToString();
+    }
+
+    public static string Text(string path) => Get<UnityEngine.UI.Text>(path).text;
+
+    public static string State(string path) => Get<Animator>(path).currentState;
+
     public static void Frames(int n) => Run("frames " + n);
 
     public static void Run(params string[] commands)
