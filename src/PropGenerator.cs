@@ -86,6 +86,7 @@ public class PropGenerator : ManageTemplate<PropGenerator> {
 		// item, matching the preloaded queue.
 		_goldCounter = mMaxGoldCount;
 		_itemCounter = 1;
+		_currentItemID = 1;
 
 		_area = new PropUpdateArea();
 

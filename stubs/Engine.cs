@@ -103,7 +103,7 @@ namespace UnityEngine
             foreach (Component c in src._components)
             {
                 if (c is Transform || c._destroyed) continue;
-                var copy = (Component)c.CloneRaw();
+                Component copy = c is MonoBehaviour && c.GetType().Assembly != typeof(Engine).Assembly ? CopyScript(c) : (Component)c.CloneRaw();
                 copy.gameObject = go;
                 copy.OnCloned();
                 go._components.Add(copy);
@@ -114,6 +114,19 @@ namespace UnityEngine
             return go;
         }
 
+        // A script is made anew, as the engine does: its own fields start at their initial values,
+        // and only the serialized ones (public or [SerializeField]) and the enabled flag are copied.
+        static Component CopyScript(Component c)
+        {
+            var copy = (MonoBehaviour)Activator.CreateInstance(c.GetType(), true);
+            copy.enabled = ((MonoBehaviour)c).enabled;
+            for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly)
+                        f.SetValue(copy, f.GetValue(c));
+            return copy;
+        }
+
         // References inside the copied tree point at the copies, as the engine does.
         static void Remap(Component c, Dictionary<object, object> map)
         {
@@ -122,11 +135,12 @@ namespace UnityEngine
                 {
                     object v = f.GetValue(c);
                     if (v is Object && map.TryGetValue(v, out object m)) f.SetValue(c, m);
-                    else if (v is Array a && typeof(Object).IsAssignableFrom(a.GetType().GetElementType()))
+                    else if (v is Array a)
                     {
                         var copy = (Array)a.Clone();
-                        for (int i = 0; i < copy.Length; i++)
-                            if (copy.GetValue(i) != null && map.TryGetValue(copy.GetValue(i), out object e)) copy.SetValue(e, i);
+                        if (!a.GetType().GetElementType().IsValueType)
+                            for (int i = 0; i < copy.Length; i++)
+                                if (copy.GetValue(i) != null && map.TryGetValue(copy.GetValue(i), out object e)) copy.SetValue(e, i);
                         f.SetValue(c, copy);
                     }
                 }
