@@ -48,7 +48,9 @@ namespace UnityEngine.UI
     /// </summary>
     public class ScrollRect : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
     {
-        public float horizontalNormalizedPosition;
+        float _position;
+        /// <summary>Setting it from a script stops the scrolling's own movement, as the engine does.</summary>
+        public float horizontalNormalizedPosition { get { return _position; } set { _position = value; velocity.x = 0; Layout(); } }
         public Vector2 velocity;
         public float decelerationRate = 0.135f;
         public Transform content;
@@ -59,7 +61,7 @@ namespace UnityEngine.UI
         public void OnPointerDown(PointerEventData eventData) { _dragging = true; velocity = Vector2.zero; }
         public void OnDrag(PointerEventData eventData)
         {
-            horizontalNormalizedPosition -= eventData.delta.x / contentWidth;
+            _position -= eventData.delta.x / contentWidth;
             velocity = eventData.delta / 0.02f;
             Layout();
         }
@@ -71,14 +73,14 @@ namespace UnityEngine.UI
             {
                 velocity = velocity * Mathf.Pow(decelerationRate, Time.deltaTime);
                 if (velocity.magnitude < 1) velocity = Vector2.zero;
-                horizontalNormalizedPosition -= velocity.x * Time.deltaTime / contentWidth;
+                _position -= velocity.x * Time.deltaTime / contentWidth;
             }
             Layout();
         }
 
         void Layout()
         {
-            if (content != null) content.localPosition = new Vector3(-horizontalNormalizedPosition * contentWorldWidth, content.localPosition.y, 0);
+            if (content != null) content.localPosition = new Vector3(-_position * contentWorldWidth, content.localPosition.y, 0);
         }
     }
 }
