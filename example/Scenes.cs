@@ -456,7 +456,7 @@ public static class Scenes
         var scripts = Obj("__AvatarScriptManagerment__");
         scripts.AddComponent<PurchaseManager>();
         scripts.AddComponent<BB_AvatarScene>();
-        scripts.AddComponent<SoundSimple>();
+        scripts.AddComponent<SoundSimple>()._clip = Resources.Load<AudioClip>("Sounds/WindowEdge");
         scripts.AddComponent<MouseMovementAudio>();
 
         Transform canvas = Obj("MenuAvatarCanvas").transform;
@@ -478,7 +478,7 @@ public static class Scenes
         var sr = scroll.AddComponent<ScrollRect>();
         sr.content = scroll.transform;
         sr.contentWorldWidth = 31 * 9f;
-        scroll.AddComponent<SoundSimple>();
+        scroll.AddComponent<SoundSimple>()._clip = Resources.Load<AudioClip>("Sounds/Paper");
         scroll.AddComponent<IScrollAvatarManage>();
         for (int i = 0; i < 32; i++)
         {

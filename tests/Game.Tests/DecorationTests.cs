@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class DecorationTests
+{
+    [Fact]
+    public void BlinkingBreathingRotationSwayShakeArrowsFadesFlashAndTheNumberSpinner()
+    {
+        Play.Start();
+        Transform eye = Play.Find("MenuCanvas/LoginPanel/Eye").transform;
+        float least = 1;
+        for (int i = 0; i < 400; i++) { Play.Frames(1); least = Mathf.Min(least, eye.localScale.y); }
+        Assert.Equal(0f, least, 3);
+        Assert.Equal(1f, eye.localScale.y);
+
+        Transform button = Play.Find("MenuCanvas/LoginPanel/PlayButton").transform;
+        Transform sun = Play.Find("MenuCanvas/LoginPanel/Sun").transform;
+        Transform sub = Play.Find("MenuCanvas/LoginPanel/Cloud/Sub").transform;
+        Transform facebook = Play.Find("MenuCanvas/LoginPanel/FacebookButton").transform;
+        float angle = sun.rotation.eulerAngles.z, breath = button.localScale.x;
+        Play.Frames(25);
+        Assert.InRange(button.localScale.x, 1f, 1.1f);
+        Assert.NotEqual(breath, button.localScale.x);
+        Assert.Equal((angle + 25) % 360, sun.rotation.eulerAngles.z, 2);
+        Assert.NotEqual(Quaternion.identity, sub.rotation);
+        bool shook = false, restored = false;
+        for (int i = 0; i < 150; i++)
+        {
+            Play.Frames(1);
+            if (facebook.position.x != 0) shook = true;
+            else if (shook) restored = true;
+        }
+        Assert.True(shook && restored);
+
+        Play.Run("call MenuCanvas/LoginPanel Btn_avatar", "frames 2");
+        Assert.Equal(1f, Play.Get<Image>("MenuAvatarCanvas/Arrows/ArrowL").color.a);
+        Assert.Equal(0f, Play.Get<Image>("MenuAvatarCanvas/Arrows/ArrowR").color.a);
+        Transform flash = Play.Find("MenuAvatarCanvas/AvatarPanel/Play").transform;
+        ControllerSingleton<AvatarButtonFlash>.Instance.Play();
+        Play.Frames(25);
+        Assert.Equal(1.2f, flash.localScale.x, 3);
+        Play.Run("pointer MenuAvatarCanvas down 100 100", "frames 1", "pointer MenuAvatarCanvas up 300 100", "frames 1");
+        Assert.True(Play.Get<AudioSource>("__AvatarScriptManagerment__").isPlaying);
+
+        Play.Run("call MenuAvatarCanvas/AvatarPanel Btn_LoadLevel 1", "frames 12", "call MenuCanvas/LoginPanel Btn_shopCart", "frames 2");
+        Assert.Equal(1 - 25f / 45, Play.Get<CanvasGroup>("PurchaseCanvas/PurchasePanel/List/Item0").alpha, 3);
+        Assert.Equal(1 - 5f / 45, Play.Get<CanvasGroup>("PurchaseCanvas/PurchasePanel/List/Item2").alpha, 3);
+
+        var machine = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Props/Props/prop20")).GetComponent<z_number>();
+        Assert.InRange(machine._godNum, 500, 1500);
+        Assert.False(machine._numRenderers[0].enabled);
+        machine.OnStart();
+        Play.Frames(3);
+        Assert.Equal("BlurNum3", machine._bnumRenderers[2].sprite.name);
+        machine.OnEnd(0);
+        Assert.True(machine._numRenderers[0].enabled);
+        Assert.Equal("Num" + machine._godNum / 100, machine._numRenderers[0].sprite.name);
+    }
+}
