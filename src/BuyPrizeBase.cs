@@ -64,7 +64,7 @@ public class BuyPrizeBase : ManageTemplate<BuyPrizeBase>
             {
                 // Leftover gold is kept as saved gold toward the next prop, and the general gold
                 // is reset to 0.
-                if (_currentGold > 0)
+                if (_currentGold >= 0)
                 {
                     _prefs.mGold = 0;
                     _prefs.mPropUnlockGold = _currentGold;

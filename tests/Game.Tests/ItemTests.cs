@@ -37,13 +37,20 @@ public class ItemTests
         return n;
     }
 
+    /// <summary>Stops the snake in a corner where nothing is spawned.</summary>
+    internal static void ParkTheSnake()
+    {
+        ManageTemplate<PlayerManage>.Instance.mPause = true;
+        Snake[0].position = new Vector3(8, 8, 0);
+    }
+
     /// <summary>Waits for the generator's next spawn to land, takes it off the board and returns its picture's name.</summary>
-    static string NextSpawn()
+    internal static string NextSpawn()
     {
         for (int i = 0; i < 200 && Generator.mCurrentPropList.Count == 0; i++) Play.Frames(1);
         GameObject emitter = Generator.mCurrentPropList[0];
         string sprite = emitter.GetComponent<SpriteRenderer>().sprite.name;
-        for (int i = 0; i < 200 && Generator.mCurrentPropList[0] == emitter; i++) Play.Frames(1);
+        for (int i = 0; i < 200 && Generator.mCurrentPropList.Contains(emitter); i++) Play.Frames(1);
         GameObject item = Generator.mCurrentPropList[0];
         Generator.RemovePropList(item);
         Object.Destroy(item);
@@ -66,7 +73,7 @@ public class ItemTests
         Assert.Equal(new[] { "00", "00", "01", "00", "00" }, Icons());
         Assert.Empty(Generator.mCurrentPropList);
         Play.Frames(5);
-        ManageTemplate<PlayerManage>.Instance.mPause = true;
+        ParkTheSnake();
 
         var spawned = new List<string> { NextSpawn() };
         Assert.Equal(new[] { "00", "01", "00", "00", "02" }, Icons());
