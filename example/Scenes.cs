@@ -203,6 +203,7 @@ public static class Scenes
                 var ufo = go.AddComponent<Prop30>();
                 ufo._ob = props[0];
                 ufo._point = Obj("Point", go.transform).transform;
+                Obj("Halo", go.transform).AddComponent<Prop30_halo>();
                 Trigger<CircleCollider2D>(go, 0.6f);
                 break;
             case 31:
@@ -212,6 +213,12 @@ public static class Scenes
             default:
                 Coin(go, _coins[id]);
                 Trigger<CircleCollider2D>(go, 0.5f);
+                if (id == 0)
+                {
+                    var sparkle = Obj("Sparkle", go.transform);
+                    sparkle.AddComponent<Partical_destroy>()._ob = sparkle;
+                }
+                if (id == 7) go.AddComponent<Eff_ziPaoBoom>();
                 if (id == 20 || id == 22) CoinMachine(go, id == 20 ? 5 : 15, id == 20 ? 15 : 30);
                 break;
         }

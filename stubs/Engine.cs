@@ -181,7 +181,6 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner) => _routines.RemoveAll(c => c.owner == owner);
 
         static void Advance(Coroutine co)
         {
@@ -364,7 +363,6 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int button) => button == 0 && _down;
         public static bool GetMouseButtonUp(int button) => button == 0 && _up;
-        public static bool GetMouseButton(int button) => button == 0 && _held;
         public static bool GetKeyDown(KeyCode key) => _keys.Contains(key);
 
         internal static void EndFrame() { _down = _up = false; _keys.Clear(); }
@@ -377,8 +375,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => _prefs[key] = value;
         public static string GetString(string key, string defaultValue = "") => _prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static void SetString(string key, string value) => _prefs[key] = value;
-        public static bool HasKey(string key) => _prefs.ContainsKey(key);
         public static void DeleteAll() => _prefs.Clear();
-        public static void Save() { }
     }
 }

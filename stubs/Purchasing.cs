@@ -13,15 +13,14 @@ namespace UnityEngine.Purchasing
     {
         public string id { get; }
         public string storeSpecificId => id;
-        public ProductType type { get; }
-        public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+        public ProductDefinition(string id) { this.id = id; }
     }
 
     public class Product
     {
         public ProductDefinition definition { get; }
         public bool availableToPurchase => true;
-        public Product(string id, ProductType type = ProductType.Consumable) { definition = new ProductDefinition(id, type); }
+        public Product(string id) { definition = new ProductDefinition(id); }
     }
 
     public class ProductCollection
@@ -62,7 +61,7 @@ namespace UnityEngine.Purchasing
     {
         internal readonly ProductCollection products = new ProductCollection();
         public static ConfigurationBuilder Instance(IPurchasingModule module) => new ConfigurationBuilder();
-        public ConfigurationBuilder AddProduct(string id, ProductType type) { products.all.Add(new Product(id, type)); return this; }
+        public ConfigurationBuilder AddProduct(string id, ProductType type) { products.all.Add(new Product(id)); return this; }
     }
 
     public static class UnityPurchasing

@@ -50,13 +50,11 @@ namespace UnityEngine
     {
         public float progress;
         public bool allowSceneActivation = true;
-        public bool isDone;
         internal int scene;
     }
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 20f;
 
         public static Camera main
@@ -213,7 +211,7 @@ namespace UnityEngine.SceneManagement
             if (endOfFrame) foreach (AsyncOperation op in _async.ToArray())
             {
                 if (op.progress < 0.9f) op.progress = Mathf.Min(0.9f, op.progress + 0.1f);
-                else if (op.allowSceneActivation) { _async.Remove(op); op.progress = 1; op.isDone = true; _pending = op.scene; }
+                else if (op.allowSceneActivation) { _async.Remove(op); op.progress = 1; _pending = op.scene; }
             }
             if (_pending < 0) return;
             int index = _pending;
