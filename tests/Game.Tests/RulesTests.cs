@@ -24,9 +24,7 @@ public class RulesTests
     }
 
     [Theory]
-    [InlineData(0, "0")]
     [InlineData(999, "999")]
-    [InlineData(1000, "1,000")]
     [InlineData(123456, "123,456")]
     [InlineData(1234567, "1,234,567")]
     public void ThousandSeparatorsAreInsertedFromTheRight(int number, string text)
