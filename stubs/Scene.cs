@@ -86,13 +86,12 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Keeps bool and trigger parameters. The state is "Open" after IsOpen goes true (bool or
+    /// Keeps bool parameters; a trigger sets the state. The state is "Open" after IsOpen goes true (bool or
     /// trigger), "Close" after it goes false, else the name of the last trigger; every clip is 1 s.
     /// </summary>
     public class Animator : Behaviour
     {
         Dictionary<string, bool> _bools = new Dictionary<string, bool>();
-        HashSet<string> _triggers = new HashSet<string>();
         string _state = "";
         float _time;
         public float speed = 1f;
@@ -107,11 +106,9 @@ namespace UnityEngine
 
         public void SetTrigger(string name)
         {
-            _triggers.Add(name);
             if (name == "IsOpen") { _bools[name] = true; Enter("Open"); }
             else Enter(name);
         }
-        public bool HasTrigger(string name) => _triggers.Contains(name);
         /// <summary>The name of the current state, for the example and the tests.</summary>
         public string currentState => _state;
 
@@ -124,7 +121,6 @@ namespace UnityEngine
         internal override void OnCloned()
         {
             _bools = new Dictionary<string, bool>(_bools);
-            _triggers = new HashSet<string>(_triggers);
         }
     }
 
