@@ -67,7 +67,7 @@ public static class Scenes
         return cam;
     }
 
-    static T Trigger<T>(GameObject go, float radius, bool isTrigger = true) where T : Collider2D
+    static T Collider<T>(GameObject go, float radius, bool isTrigger = true) where T : Collider2D
     {
         T c = go.AddComponent<T>();
         c.radius = radius;
@@ -127,13 +127,13 @@ public static class Scenes
             var head = Obj("head");
             Obj("Picture", head.transform).AddComponent<SpriteRenderer>();
             var trigger = Obj("Trigger", head.transform, "PlayerHeadTrigger");
-            Trigger<CircleCollider2D>(trigger, 0.3f);
+            Collider<CircleCollider2D>(trigger, 0.3f);
             trigger.AddComponent<PlayerHeadCollider>();
             Resources.Add("Prefabs/Snake/head" + i.ToString("000"), head);
 
             var body = Obj("body", null, "PlayerBody");
             body.AddComponent<SpriteRenderer>();
-            Trigger<CircleCollider2D>(body, 0.3f, false);
+            Collider<CircleCollider2D>(body, 0.3f, false);
             Resources.Add("Prefabs/Snake/body" + i.ToString("000"), body);
         }
 
@@ -161,7 +161,7 @@ public static class Scenes
         {
             case 1:
                 go.AddComponent<Prop01>();
-                Trigger<PolygonCollider2D>(go, 0.5f);
+                Collider<PolygonCollider2D>(go, 0.5f);
                 break;
             case 2:
                 var bank = go.AddComponent<Prop02>();
@@ -171,48 +171,48 @@ public static class Scenes
                 bank._goldEmitter = Obj("GoldEmitter", go.transform).transform;
                 bank._bigGold = props[0];
                 bank._bigGoldSprite = icons[0];
-                Trigger<PolygonCollider2D>(go, 0.8f);
+                Collider<PolygonCollider2D>(go, 0.8f);
                 break;
             case 3:
                 var cheese = go.AddComponent<Prop03>();
                 cheese._sprites = Sprites("Cheese", 2);
                 cheese._sr = go.GetComponent<SpriteRenderer>();
-                Trigger<PolygonCollider2D>(go, 0.6f);
+                Collider<PolygonCollider2D>(go, 0.6f);
                 break;
             case 4:
                 var frog = go.AddComponent<Prop04>();
                 frog._ani = go.GetComponent<Animator>();
                 go.AddComponent<Prop04_Destroy>();
                 Coin(go, new[] {100, 1, 1});
-                Trigger<CircleCollider2D>(go, 0.5f);
+                Collider<CircleCollider2D>(go, 0.5f);
                 break;
             case 5:
             case 9:
             case 29:
                 go.AddComponent<Prop05>()._propTrigger = HeadTrigger(id).transform;
-                Trigger<CircleCollider2D>(go, 0.5f);
+                Collider<CircleCollider2D>(go, 0.5f);
                 break;
             case 6:
                 var jar = go.AddComponent<Prop06>();
                 jar._frog = props[4];
                 jar._frogSprite = icons[4];
                 jar._frogEmitter = Obj("FrogEmitter", go.transform).transform;
-                Trigger<PolygonCollider2D>(go, 0.6f);
+                Collider<PolygonCollider2D>(go, 0.6f);
                 break;
             case 30:
                 var ufo = go.AddComponent<Prop30>();
                 ufo._ob = props[0];
                 ufo._point = Obj("Point", go.transform).transform;
                 Obj("Halo", go.transform).AddComponent<Prop30_halo>();
-                Trigger<CircleCollider2D>(go, 0.6f);
+                Collider<CircleCollider2D>(go, 0.6f);
                 break;
             case 31:
                 go.AddComponent<Prop31>()._laserGun = LaserGun();
-                Trigger<CircleCollider2D>(go, 0.5f);
+                Collider<CircleCollider2D>(go, 0.5f);
                 break;
             default:
                 Coin(go, _coins[id]);
-                Trigger<CircleCollider2D>(go, 0.5f);
+                Collider<CircleCollider2D>(go, 0.5f);
                 if (id == 0)
                 {
                     var sparkle = Obj("Sparkle", go.transform);
@@ -233,7 +233,7 @@ public static class Scenes
         if (id == 5)
         {
             go.AddComponent<Prop05_balloon>();
-            Trigger<CircleCollider2D>(go, 0.9f);
+            Collider<CircleCollider2D>(go, 0.9f);
         }
         else
         {
@@ -241,7 +241,7 @@ public static class Scenes
             big._enlargeCurve = Curve(0, 1);
             big._narrowCurve = Curve(1, 0);
             big._maxScale = id == 9 ? 3 : 4;
-            Trigger<CircleCollider2D>(go, id == 9 ? 0.9f : 1.2f);
+            Collider<CircleCollider2D>(go, id == 9 ? 0.9f : 1.2f);
         }
         return go;
     }

@@ -48,13 +48,6 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>Takes an object out of the scene: it becomes an asset (a prefab or resource).</summary>
-        internal static void MakeAsset(GameObject go)
-        {
-            go._asset = true;
-            foreach (Transform c in go.transform._children) MakeAsset(c.gameObject);
-        }
-
         internal static void AwakeComponent(Component c)
         {
             if (_loading || c.gameObject._asset || !(c is MonoBehaviour mb) || mb._awoken) return;

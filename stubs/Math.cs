@@ -12,7 +12,6 @@ namespace UnityEngine
         public static Vector2 up => new Vector2(0, 1);
         public static Vector2 right => new Vector2(1, 0);
         public float magnitude => (float)Math.Sqrt(x * x + y * y);
-        public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? new Vector2(x / m, y / m) : zero; } }
         public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
         public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
@@ -39,7 +38,6 @@ namespace UnityEngine
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
-        public Vector3 normalized => Normalize(this);
         public static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > 1e-5f ? v / m : zero; }
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
@@ -122,13 +120,13 @@ namespace UnityEngine
 
         public static Quaternion FromToRotation(Vector3 from, Vector3 to)
         {
-            Vector3 f = from.normalized, t = to.normalized;
+            Vector3 f = Vector3.Normalize(from), t = Vector3.Normalize(to);
             float d = Vector3.Dot(f, t);
             if (d < -0.999999f)
             {
                 Vector3 axis = Vector3.Cross(Vector3.right, f);
                 if (axis.magnitude < 1e-6f) axis = Vector3.Cross(Vector3.up, f);
-                return AxisAngle(axis.normalized, 180);
+                return AxisAngle(Vector3.Normalize(axis), 180);
             }
             Vector3 c = Vector3.Cross(f, t);
             return Norm(new Quaternion(c.x, c.y, c.z, 1 + d));

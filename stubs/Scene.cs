@@ -12,10 +12,9 @@ namespace UnityEngine
     {
         static readonly List<(string path, Object obj)> _items = new List<(string, Object)>();
 
-        /// <summary>Registers an object under a path; a game object becomes a prefab, outside the scene.</summary>
+        /// <summary>Registers an object under a path (prefabs are made in Engine.BuildPrefabs).</summary>
         public static T Add<T>(string path, T obj) where T : Object
         {
-            if (obj is GameObject go) Engine.MakeAsset(go);
             obj.name = path.Substring(path.LastIndexOf('/') + 1);
             _items.Add((path, obj));
             return obj;
