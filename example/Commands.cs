@@ -1,5 +1,5 @@
-// The typed commands: what a player's touch and the engine do (frames, buttons and animation
-// events, pointer input, the back key, typing, showing an object's state, the language).
+// The typed commands: what a player's touch and the engine do (frames, buttons, pointer input,
+// the back key, typing, the app going to the background, showing an object's state, the language).
 using System;
 using System.Globalization;
 using System.Reflection;
@@ -37,6 +37,7 @@ public static class Commands
                     else go.GetComponent<Text>().text = text;
                     break;
                 case "show": Console.WriteLine(Show(w[1])); break;
+                case "app": Engine.ApplicationPause(w[1] == "pause"); break;
                 case "lang":
                     Application.systemLanguage = w[1] == "cn" ? SystemLanguage.ChineseSimplified : SystemLanguage.English;
                     break;
@@ -59,7 +60,7 @@ public static class Commands
         return go;
     }
 
-    /// <summary>Calls a method of a script on the object, as a button or an animation event does.</summary>
+    /// <summary>Calls a method of a script on the object, as a button does.</summary>
     public static void Call(GameObject go, string method, string arg)
     {
         foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())

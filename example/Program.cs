@@ -1,13 +1,15 @@
 // The start: plays the engine's part. Registers the scenes and resources, loads scene 0 and reads
-// one command a line from standard input (see README).
+// one command a line from standard input (see README). With a file argument the saved data is kept
+// in that file across launches: loaded at start, saved when the app quits.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public static class Program
 {
-    public static void Main()
+    public static void Main(string[] args)
     {
+        if (args.Length > 0) PlayerPrefs.UseFile(args[0]);
         Scenes.Register();
         // A phone game: the back key is the Android one.
         Application.platform = RuntimePlatform.Android;
@@ -17,5 +19,6 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
             if (!Commands.Run(line)) break;
+        PlayerPrefs.Save();
     }
 }

@@ -1,6 +1,7 @@
 // The engine's part: the resources and the five scenes (build indexes 0-4) that the scripts run in.
 // Each builder makes only the objects, paths, tags and components that the scene's scripts look up
-// or hold, and sets their public fields. Art and sounds are blank placeholders.
+// or hold, and sets their public fields. Art and sounds are blank placeholders. The animators' clips
+// carry the animation events that the scripts are written to receive.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -43,6 +44,9 @@ public static class Scenes
         go.AddComponent<CanvasGroup>();
         return go.AddComponent<Animator>();
     }
+
+    /// <summary>The UI canvas's scale: 185 pixels to 9 world units, as the hero slots are laid out.</summary>
+    const float PixelsPerUnit = 185 / 9f;
 
     static AnimationCurve Curve(params float[] values)
     {
@@ -156,7 +160,7 @@ public static class Scenes
     {
         var go = Obj("prop" + id.ToString("00"), null, "Prop");
         go.AddComponent<SpriteRenderer>().sprite = icons[id];
-        go.AddComponent<Animator>();
+        Animator ani = go.AddComponent<Animator>();
         switch (id)
         {
             case 1:
@@ -172,12 +176,14 @@ public static class Scenes
                 bank._bigGold = props[0];
                 bank._bigGoldSprite = icons[0];
                 Collider<PolygonCollider2D>(go, 0.8f);
+                ani.AddEvent("die", 1, "Event_Destroy", 0f);
                 break;
             case 3:
                 var cheese = go.AddComponent<Prop03>();
                 cheese._sprites = Sprites("Cheese", 2);
                 cheese._sr = go.GetComponent<SpriteRenderer>();
                 Collider<PolygonCollider2D>(go, 0.6f);
+                ani.AddEvent("die", 1, "Event_Destroy", 0f);
                 break;
             case 4:
                 var frog = go.AddComponent<Prop04>();
@@ -185,12 +191,15 @@ public static class Scenes
                 go.AddComponent<Prop04_Destroy>();
                 Coin(go, new[] {100, 1, 1});
                 Collider<CircleCollider2D>(go, 0.5f);
+                // At once: its jumps go on after the pickup and would cut the clip short.
+                ani.AddEvent("state", 0, "Event_destroy");
                 break;
             case 5:
             case 9:
             case 29:
                 go.AddComponent<Prop05>()._propTrigger = HeadTrigger(id).transform;
                 Collider<CircleCollider2D>(go, 0.5f);
+                ani.AddEvent("zoomout", 1, "PlayOther");
                 break;
             case 6:
                 var jar = go.AddComponent<Prop06>();
@@ -198,6 +207,7 @@ public static class Scenes
                 jar._frogSprite = icons[4];
                 jar._frogEmitter = Obj("FrogEmitter", go.transform).transform;
                 Collider<PolygonCollider2D>(go, 0.6f);
+                ani.AddEvent("state", 1, "Event_Destroy", 0f);
                 break;
             case 30:
                 var ufo = go.AddComponent<Prop30>();
@@ -205,10 +215,16 @@ public static class Scenes
                 ufo._point = Obj("Point", go.transform).transform;
                 Obj("Halo", go.transform).AddComponent<Prop30_halo>();
                 Collider<CircleCollider2D>(go, 0.6f);
+                // Hit: it takes off; at each leg's end its halo drops a coin and it flies on; then it leaves.
+                ani.AddEvent("start", 1, "StartMove");
+                ani.AddEvent("halo", 0.5f, "GiveOut");
+                ani.AddEvent("halo", 1, "StartMove");
+                ani.AddEvent("end", 1, "End");
                 break;
             case 31:
                 go.AddComponent<Prop31>()._laserGun = LaserGun();
                 Collider<CircleCollider2D>(go, 0.5f);
+                ani.AddEvent("end", 1, "Event_Destroy", 0f);
                 break;
             default:
                 Coin(go, _coins[id]);
@@ -218,7 +234,14 @@ public static class Scenes
                     var sparkle = Obj("Sparkle", go.transform);
                     sparkle.AddComponent<Partical_destroy>()._ob = sparkle;
                 }
-                if (id == 7) go.AddComponent<Eff_ziPaoBoom>();
+                if (id == 7)
+                {
+                    // The bomb's pickup clip plays its explosion, which then removes it.
+                    go.AddComponent<Eff_ziPaoBoom>();
+                    ani.AddEvent("state", 1, "PlayAnimation");
+                    ani.AddEvent("Do", 1, "Event_DestroyMine");
+                }
+                else ani.AddEvent("state", 1, "Event_Destroy", 0f);
                 if (id == 20 || id == 22) CoinMachine(go, id == 20 ? 5 : 15, id == 20 ? 15 : 30);
                 break;
         }
@@ -229,10 +252,11 @@ public static class Scenes
     static GameObject HeadTrigger(int id)
     {
         var go = Obj(id == 5 ? "Balloon" : "z_prop" + id.ToString("00") + "_trigger", null, "PropTrigger");
-        go.AddComponent<Animator>();
+        Animator ani = go.AddComponent<Animator>();
         if (id == 5)
         {
             go.AddComponent<Prop05_balloon>();
+            ani.AddEvent("die", 1, "Event_Destroy");
             Collider<CircleCollider2D>(go, 0.9f);
         }
         else
@@ -249,7 +273,10 @@ public static class Scenes
     static GameObject LaserGun()
     {
         var go = Obj("LaserGun");
-        go.AddComponent<Animator>();
+        // Its first clip shows the beam, then starts it.
+        Animator ani = go.AddComponent<Animator>();
+        ani.AddEvent("", 0.5f, "ShowLaser");
+        ani.AddEvent("", 1, "StartLaser");
         var gun = go.AddComponent<Prop31_laserGun>();
         gun.head = Obj("Head", go.transform).transform;
         gun._startPoint = Obj("StartPoint", go.transform).transform;
@@ -273,6 +300,10 @@ public static class Scenes
             n._numRenderers[i] = Add<SpriteRenderer>("Num" + i, go.transform);
             n._bnumRenderers[i] = Add<SpriteRenderer>("BlurNum" + i, go.transform);
         }
+        // Its first clip spins the digits, then stops them one by one.
+        Animator ani = go.GetComponent<Animator>();
+        ani.AddEvent("", 0, "OnStart");
+        for (int i = 0; i < 3; i++) ani.AddEvent("", 0.6f + 0.2f * i, "OnEnd", i);
     }
 
     // ---- scene 0: the start ----
@@ -297,6 +328,7 @@ public static class Scenes
 
         Animator credits = Panel("CreditsPanel", canvas);
         credits.gameObject.AddComponent<CreditsPanelManage>()._ani_optionPanel = ani;
+        credits.AddEvent("end", 1, "Event_CloseOptionPanel");
         option._ani_CreditsPanel = credits;
 
         // Read by CtrlModePanel.Start, so made before it.
@@ -326,6 +358,7 @@ public static class Scenes
         gpm._guide = Obj("Pages", guide.transform).transform;
         gpm._sel = Obj("Sel", guide.transform).transform;
         gpm._sel.localPosition = new Vector3(-80, -450, 0);
+        guide.AddEvent("Open", 1, "Event_Start");
         gpm._anis = new Animator[5];
         for (int i = 0; i < 5; i++) gpm._anis[i] = Add<Animator>("Page" + i, gpm._guide);
         Obj("Buttons", guide.transform).AddComponent<GuideNextChange>();
@@ -348,9 +381,14 @@ public static class Scenes
         lpm._ani_GuidePanel = guide;
         lpm._ani_BonusPanel = bonus;
         lpm.txtLoad = Add<Text>("TxtLoad", login.transform);
+        login.AddEvent("ButtonStart", 1, "Event_BtnAudio");
+        login.AddEvent("ButtonStart", 1, "Event_StartWind");
+        // The heroes button, which flashes when a free hero is given.
+        Obj("AvatarButton", login.transform).AddComponent<AvatarButtonFlash>()._curve = Curve(1, 1.2f, 1);
 
         Animator freeHero = Panel("FreeHeroPanel", canvas);
         freeHero.gameObject.AddComponent<FreeHeroPanelManage>().img = Add<Image>("Hero", freeHero.transform);
+        freeHero.AddEvent("Open", 1, "Event_AvatarFlash");
         var timer = Obj("FreeHeroTimer", canvas).AddComponent<GetLocalTimeManager>();
         timer._txt_countdown_title = Add<Text>("Title", timer.transform);
         timer._txt_countdown = Add<Text>("Countdown", timer.transform);
@@ -404,6 +442,7 @@ public static class Scenes
         board._txtScore = Add<Text>("Score", score.transform);
         board._txtBest = Add<Text>("Best", score.transform);
         board._txtGold = Add<Text>("Gold", score.transform);
+        score.AddEvent("Open", 1, "Event_OpenScrose");
         score.gameObject.AddComponent<SoundStartButton>();
 
         Animator ads = Panel("PlayAdsPanel", menu);
@@ -413,6 +452,7 @@ public static class Scenes
         Panel("CountdownBox", menu).gameObject.AddComponent<CountdownBoxPanelManage>();
         Animator doubleGolds = Panel("DoubleGoldsBox", menu);
         doubleGolds.gameObject.AddComponent<DoubleGoldsBoxManage>();
+        doubleGolds.AddEvent("Open", 1, "Event_OpenX2");
         doubleGolds.gameObject.AddComponent<SoundSimple>()._clip = Resources.Load<AudioClip>("Sounds/GiftGold");
         doubleGolds.gameObject.AddComponent<MessageBoxManage>();
         Animator failed = Panel("AdsFailedBox", menu);
@@ -425,6 +465,8 @@ public static class Scenes
         Transform gift = Obj("GiftCanvas").transform;
         Animator giftPanel = Panel("GiftPanel", gift);
         var gpm = giftPanel.gameObject.AddComponent<GiftPanelManage>();
+        giftPanel.AddEvent("Open", 0.5f, "Event_PlayAudio");
+        giftPanel.AddEvent("Open", 1, "Event_FreeGift");
         gpm._aniFreeGoldPanel = Panel("FreeGoldPanel", gift);
         gpm._aniFreeGoldPanel.gameObject.AddComponent<FreeGoldPanelManage>().text = Add<Text>("Text", gpm._aniFreeGoldPanel.transform);
         gpm._aniFreeHeroPanel = Panel("FreeHeroPanel", gift);
@@ -440,6 +482,8 @@ public static class Scenes
         countdown._ani = lockPanel;
         countdown._txt = Add<Text>("Text", lockPanel.transform);
         countdown._img = Add<Image>("Fill", lockPanel.transform);
+        // Once a second while the lock is open.
+        lockPanel.AddEvent("Open", 1, "Event_Countdown", null, true);
 
         // Input.
         Obj("InputArea").AddComponent<InputManage>();
@@ -474,9 +518,10 @@ public static class Scenes
         apm._Failedpanel = Panel("FailedPanel", canvas);
         apm._txtGold = Add<Text>("Gold", panel);
         apm.mScaleCurve = Curve(1, 0.17f);
+        // It opens on the current hero, which is owned: Play shows, the price does not.
         apm.mImgPrice = Add<Image>("Price", panel);
+        apm.mImgPrice.enabled = false;
         apm.mImgPlay = Add<Image>("Play", panel);
-        apm.mImgPlay.gameObject.AddComponent<AvatarButtonFlash>()._curve = Curve(1, 1.2f, 1);
         apm.mMaterial = new Material();
         Add<Text>("AvatarName", Obj("HeadBG", panel).transform);
 
@@ -499,7 +544,13 @@ public static class Scenes
         // 32 item slots: icon, price (with its text), name; a long press shows the dialog.
         Transform dialog = Obj("PropDialog", canvas).transform;
         Text name = Add<Text>("Name", dialog), log = Add<Text>("Log", dialog), log2 = Add<Text>("Log2", dialog);
-        Transform grid = Obj("PropGridLayout", Obj("PropScroll", panel).transform).transform;
+        Transform propScroll = Obj("PropScroll", panel).transform;
+        Transform grid = Obj("PropGridLayout", propScroll).transform;
+        // A drag moves the items across the arrows' 17.5 units.
+        var propsRect = propScroll.gameObject.AddComponent<ScrollRect>();
+        propsRect.content = grid;
+        propsRect.contentWorldWidth = 17.5f;
+        propsRect.contentWidth = 17.5f * PixelsPerUnit;
         for (int i = 0; i < 32; i++)
         {
             var slot = Obj("Prop" + i, grid);
@@ -535,6 +586,12 @@ public static class Scenes
         ppm._txt_faild = Add<Text>("Text", ppm._FailedPanel.transform);
         var list = Obj("List", ppm.transform);
         list.AddComponent<PurchaseAudio>();
+        // A vertical drag moves the list up through its four items.
+        var listRect = list.AddComponent<ScrollRect>();
+        listRect.content = list.transform;
+        listRect.vertical = true;
+        listRect.contentWorldWidth = 30;
+        listRect.contentWidth = 30 * PixelsPerUnit;
         for (int i = 0; i < 4; i++)
         {
             var item = Obj("Item" + i, list.transform);

@@ -247,7 +247,7 @@ namespace UnityEngine
             var colliders = new List<Collider2D>();
             foreach (GameObject go in SceneObjects())
                 if (go.activeInHierarchy)
-                    foreach (Component c in go._components) if (c is Collider2D col && col.enabled) colliders.Add(col);
+                    foreach (Component c in go._components) if (c is Collider2D col && col.enabled && Started(go)) colliders.Add(col);
 
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
@@ -265,6 +265,9 @@ namespace UnityEngine
             _touching.Clear();
             _touching.UnionWith(now);
         }
+
+        // An object takes part in physics once its scripts have run Start, as in the engine.
+        static bool Started(GameObject go) => go._components.TrueForAll(c => !(c is MonoBehaviour mb) || mb._started || !mb.enabled);
 
         static void Message(Collider2D self, Collider2D other, string message)
         {
@@ -361,13 +364,30 @@ namespace UnityEngine
         internal static void EndFrame() { _down = _up = false; _keys.Clear(); }
     }
 
+    /// <summary>Kept in memory; Save writes them to the file that the example names, as the engine keeps them on the device.</summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> _prefs = new Dictionary<string, object>();
+        static string _file;
         public static int GetInt(string key, int defaultValue = 0) => _prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
         public static void SetInt(string key, int value) => _prefs[key] = value;
         public static string GetString(string key, string defaultValue = "") => _prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static void SetString(string key, string value) => _prefs[key] = value;
         public static void DeleteAll() => _prefs.Clear();
+
+        /// <summary>Keeps the saved data in this file: loads it when it exists, and Save writes to it.</summary>
+        public static void UseFile(string file)
+        {
+            _file = file;
+            if (!System.IO.File.Exists(file)) return;
+            var saved = System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, System.Text.Json.JsonElement>>(System.IO.File.ReadAllText(file));
+            foreach (var p in saved)
+                _prefs[p.Key] = p.Value.ValueKind == System.Text.Json.JsonValueKind.Number ? p.Value.GetInt32() : (object)p.Value.GetString();
+        }
+
+        public static void Save()
+        {
+            if (_file != null) System.IO.File.WriteAllText(_file, System.Text.Json.JsonSerializer.Serialize(_prefs));
+        }
     }
 }

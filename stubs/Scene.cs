@@ -87,12 +87,17 @@ namespace UnityEngine
     /// <summary>
     /// Keeps bool parameters; a trigger sets the state. The state is "Open" after IsOpen goes true (bool or
     /// trigger), "Close" after it goes false, else the name of the last trigger; every clip is 1 s.
+    /// A state's clip can carry animation events, which are called on the scripts of this object
+    /// when the state's time passes them; a looping clip fires them again each time round.
     /// </summary>
     public class Animator : Behaviour
     {
         Dictionary<string, bool> _bools = new Dictionary<string, bool>();
+        List<(string state, float time, string method, object argument, bool loop)> _events = new List<(string, float, string, object, bool)>();
         string _state = "";
         float _time;
+        bool _entered = true;
+        int _entries;
         public float speed = 1f;
 
         public void SetBool(string name, bool value)
@@ -111,8 +116,49 @@ namespace UnityEngine
         /// <summary>The name of the current state, for the example and the tests.</summary>
         public string currentState => _state;
 
-        void Enter(string state) { _state = state; _time = 0; }
-        internal void Step(float dt) { _time += dt * speed; }
+        /// <summary>
+        /// Gives a state's clip an animation event: at a time of the clip (0..1) the method is called with
+        /// the argument, if any; "" is the state an animator starts in. The example plays the engine's part
+        /// with it.
+        /// </summary>
+        public void AddEvent(string state, float time, string method, object argument = null, bool loop = false)
+        {
+            _events.Add((state, time, method, argument, loop));
+        }
+
+        void Enter(string state) { _state = state; _time = 0; _entered = true; _entries++; }
+
+        internal void Step(float dt)
+        {
+            float old = _entered ? -1 : _time;
+            _time += dt * speed;
+            _entered = false;
+            int entries = _entries;
+            foreach (var e in _events.ToArray())
+            {
+                if (e.state != _state) continue;
+                for (float at = e.time + (e.loop && old > e.time ? (float)Math.Floor(old - e.time) : 0); at <= _time + 1e-4f; at += 1)
+                {
+                    if (at > old + 1e-4f) Fire(e.method, e.argument);
+                    // An event that changes the state ends the old clip.
+                    if (_entries != entries) return;
+                    if (!e.loop) break;
+                }
+            }
+        }
+
+        void Fire(string method, object argument)
+        {
+            foreach (Component c in gameObject._components.ToArray())
+            {
+                if (!(c is MonoBehaviour mb) || mb._destroyed) continue;
+                System.Reflection.MethodInfo m = MonoBehaviour.Message(mb.GetType(), method);
+                if (m == null) continue;
+                System.Reflection.ParameterInfo[] ps = m.GetParameters();
+                object arg = argument ?? (ps.Length == 1 && ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null);
+                mb.Send(method, new[] { arg });
+            }
+        }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { state = _state, normalizedTime = _time };
         public bool IsInTransition(int layer) => false;
@@ -120,6 +166,7 @@ namespace UnityEngine
         internal override void OnCloned()
         {
             _bools = new Dictionary<string, bool>(_bools);
+            _events = new List<(string, float, string, object, bool)>(_events);
         }
     }
 

@@ -42,9 +42,10 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
-    /// Horizontal scrolling only: a drag moves the normalized position by the pointer's movement
-    /// over contentWidth pixels; on release it keeps moving with its velocity, which decays. The
-    /// content is laid out from the position across contentWorldWidth world units.
+    /// Horizontal scrolling, or vertical where the scene says so: a drag moves the normalized
+    /// position by the pointer's movement over contentWidth pixels (the length along the scroll); on release it keeps moving with
+    /// its velocity, which decays. The position stays within 0..1 and the movement stops at an end.
+    /// The content is laid out from the position across contentWorldWidth world units.
     /// </summary>
     public class ScrollRect : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
     {
@@ -54,14 +55,18 @@ namespace UnityEngine.UI
         public Vector2 velocity;
         public float decelerationRate = 0.135f;
         public Transform content;
+        public bool vertical;
         public float contentWidth = 31 * 185f;
         public float contentWorldWidth;
         bool _dragging;
 
+        // Along the scroll: dragging left, or up, moves on through the content.
+        float Along(Vector2 v) => vertical ? -v.y : v.x;
+
         public void OnPointerDown(PointerEventData eventData) { _dragging = true; velocity = Vector2.zero; }
         public void OnDrag(PointerEventData eventData)
         {
-            _position -= eventData.delta.x / contentWidth;
+            _position -= Along(eventData.delta) / contentWidth;
             velocity = eventData.delta / 0.02f;
             Layout();
         }
@@ -73,14 +78,17 @@ namespace UnityEngine.UI
             {
                 velocity = velocity * Mathf.Pow(decelerationRate, Time.deltaTime);
                 if (velocity.magnitude < 1) velocity = Vector2.zero;
-                _position -= velocity.x * Time.deltaTime / contentWidth;
+                _position -= Along(velocity) * Time.deltaTime / contentWidth;
             }
             Layout();
         }
 
         void Layout()
         {
-            if (content != null) content.localPosition = new Vector3(-_position * contentWorldWidth, content.localPosition.y, 0);
+            if (_position < 0 || _position > 1) { _position = Mathf.Clamp01(_position); velocity = Vector2.zero; }
+            if (content == null) return;
+            Vector3 at = content.localPosition;
+            content.localPosition = vertical ? new Vector3(at.x, _position * contentWorldWidth, 0) : new Vector3(-_position * contentWorldWidth, at.y, 0);
         }
     }
 }

@@ -24,6 +24,8 @@ public class AvatarTests
     {
         Open(3);
         Assert.Equal("Andrew", Play.Text("MenuAvatarCanvas/AvatarPanel/HeadBG/AvatarName"));
+        Assert.False(Play.Get<Image>("MenuAvatarCanvas/AvatarPanel/Price").enabled);
+        Assert.True(Play.Get<Image>("MenuAvatarCanvas/AvatarPanel/Play").enabled);
         Play.Run("pointer " + Scroll + " down 400 600", "pointer " + Scroll + " drag 370 600", "pointer " + Scroll + " drag 340 600",
             "pointer " + Scroll + " up 340 600", "frames 200");
         float pos = Play.Get<ScrollRect>(Scroll).horizontalNormalizedPosition * 31;
@@ -52,7 +54,7 @@ public class AvatarTests
     }
 
     [Fact]
-    public void TheItemListShowsUnlockStateAndALongPressShowsDetails()
+    public void TheItemListShowsUnlockStateALongPressShowsDetailsAndADragMovesItAndFadesTheArrows()
     {
         Open(3);
         Transform grid = Play.Find("MenuAvatarCanvas/AvatarPanel/PropScroll/PropGridLayout").transform;
@@ -73,12 +75,26 @@ public class AvatarTests
         Assert.Equal("[Range:+200%]\n[Unlock :110]", Play.Text("MenuAvatarCanvas/PropDialog/Log"));
         Play.Run("pointer " + item + " up 100 100");
         Assert.False(Play.Find("MenuAvatarCanvas/PropDialog").activeSelf);
+
+        const string list = "MenuAvatarCanvas/AvatarPanel/PropScroll";
+        Play.Run("pointer " + list + " down 500 300", "pointer " + list + " drag 320 300", "frames 1");
+        Assert.Equal(-17.5f / 2, grid.position.x, 1);
+        Assert.Equal(0.5f, Play.Get<Image>("MenuAvatarCanvas/Arrows/ArrowL").color.a, 2);
+        Assert.Equal(0.5f, Play.Get<Image>("MenuAvatarCanvas/Arrows/ArrowR").color.a, 2);
+        Play.Run("pointer " + list + " up 320 300");
     }
 
     [Fact]
-    public void TheShopsPurchasesAreDeclinedAndAGrantedPurchaseGivesEachProduct()
+    public void TheShopListDragsItsPurchasesAreDeclinedAndAGrantedPurchaseGivesEachProduct()
     {
         Open(4);
+        var item = Play.Get<CanvasGroup>("PurchaseCanvas/PurchasePanel/List/Item0");
+        float alpha = item.alpha;
+        Play.Run("pointer PurchaseCanvas/PurchasePanel/List down 360 300", "pointer PurchaseCanvas/PurchasePanel/List drag 360 500",
+            "pointer PurchaseCanvas/PurchasePanel/List up 360 500", "frames 1");
+        Assert.True(Play.Find("PurchaseCanvas/PurchasePanel/List").transform.position.y > 5);
+        Assert.True(item.alpha < alpha);
+
         string log = Play.Logged(() => Play.Run("call PurchaseCanvas/PurchasePanel Btn_Buy 0", "frames 1"));
         Assert.Contains("purchase declined: com.welvania.crawlingworm2.noads", log);
         Assert.Equal("start", Play.State("PurchaseCanvas/FailedPanel"));

@@ -5,7 +5,7 @@ using Xunit;
 public class DecorationTests
 {
     [Fact]
-    public void BlinkingBreathingRotationSwayShakeArrowsFadesFlashAndTheNumberSpinner()
+    public void BlinkingBreathingRotationSwayShakeArrowsFadesAndTheNumberSpinner()
     {
         Play.Start();
         Transform eye = Play.Find("MenuCanvas/LoginPanel/Eye").transform;
@@ -36,10 +36,6 @@ public class DecorationTests
         Play.Run("call MenuCanvas/LoginPanel Btn_avatar", "frames 2");
         Assert.Equal(1f, Play.Get<Image>("MenuAvatarCanvas/Arrows/ArrowL").color.a);
         Assert.Equal(0f, Play.Get<Image>("MenuAvatarCanvas/Arrows/ArrowR").color.a);
-        Transform flash = Play.Find("MenuAvatarCanvas/AvatarPanel/Play").transform;
-        ControllerSingleton<AvatarButtonFlash>.Instance.Play();
-        Play.Frames(25);
-        Assert.Equal(1.2f, flash.localScale.x, 3);
         Play.Run("pointer MenuAvatarCanvas down 100 100", "frames 1", "pointer MenuAvatarCanvas up 300 100", "frames 1");
         Assert.True(Play.Get<AudioSource>("__AvatarScriptManagerment__").isPlaying);
 
@@ -50,11 +46,13 @@ public class DecorationTests
         var machine = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Props/Props/prop20")).GetComponent<z_number>();
         Assert.InRange(machine._godNum, 500, 1500);
         Assert.False(machine._numRenderers[0].enabled);
-        machine.OnStart();
-        Play.Frames(3);
+        Play.Frames(4);
         Assert.Equal("BlurNum3", machine._bnumRenderers[2].sprite.name);
-        machine.OnEnd(0);
+        Play.Frames(26);
         Assert.True(machine._numRenderers[0].enabled);
+        Assert.False(machine._numRenderers[1].enabled);
         Assert.Equal("Num" + machine._godNum / 100, machine._numRenderers[0].sprite.name);
+        Play.Frames(20);
+        Assert.True(machine._numRenderers[2].enabled);
     }
 }

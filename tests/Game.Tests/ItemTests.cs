@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using CALNELIA.Common;
 using UnityEngine;
 using Xunit;
 
@@ -89,6 +90,13 @@ public class ItemTests
         Assert.Equal(onBoard, Generator.mCurrentPropList[0]);
     }
 
+    /// <summary>Runs frames until the condition holds, at most the given number.</summary>
+    static void Until(System.Func<bool> done, int most)
+    {
+        for (int i = 0; i < most && !done(); i++) Play.Frames(1);
+        Assert.True(done());
+    }
+
     [Fact]
     public void ACoinPaysGoldAndScoreGrowsTheBodyPopsItsScoreAndLeavesTheBoard()
     {
@@ -105,10 +113,11 @@ public class ItemTests
         Assert.Null(coin.GetComponent<CircleCollider2D>());
         Play.Frames(60);
         Assert.Null(Engine.Find("PopupScore(Clone)", true));
+        Assert.True(coin == null);
     }
 
     [Fact]
-    public void TheSafeLockCountsDownItsHpLockAndASecondLockPaysTheBonus()
+    public void TheSafeLockCountsDownItsHpLockOnceASecondAndASecondLockPaysTheBonus()
     {
         Round();
         Ahead(1);
@@ -125,10 +134,15 @@ public class ItemTests
         Assert.Equal("1", Play.Text("GameCanvas/SceneUI/Score"));
         Assert.Equal("+1000", Play.Text("PopupScore(Clone)"));
 
-        for (int i = 0; i < 10; i++) Play.Run("call PropCanvas/LockPanel Event_Countdown");
-        Assert.Equal("10", Play.Text("PropCanvas/LockPanel/Text"));
+        ParkTheSnake();
+        Until(() => Play.Text("PropCanvas/LockPanel/Text") == "10", 600);
         Assert.Equal(0.5f, Play.Get<UnityEngine.UI.Image>("PropCanvas/LockPanel/Fill").fillAmount);
-        for (int i = 0; i < 11; i++) Play.Run("call PropCanvas/LockPanel Event_Countdown");
+        Play.Frames(49);
+        Assert.Equal("10", Play.Text("PropCanvas/LockPanel/Text"));
+        Play.Frames(10 * 50 + 1 - 50);
+        Assert.Equal("0", Play.Text("PropCanvas/LockPanel/Text"));
+        Assert.Equal("Open", Play.State("PropCanvas/LockPanel"));
+        Play.Frames(50);
         Assert.Equal("Close", Play.State("PropCanvas/LockPanel"));
         Assert.True(head.mIsCheck);
         Assert.True(ControllerSingleton<CountdownPanel>.Instance.mGetEnd());
@@ -148,6 +162,7 @@ public class ItemTests
         Assert.Equal("die", bank.GetComponent<Animator>().currentState);
         Assert.DoesNotContain(bank, Generator.mCurrentPropList);
         Play.Frames(80);
+        Assert.True(bank == null);
         Assert.Equal(5, AllNamed("prop00(Clone)"));
 
         Round();
@@ -159,7 +174,7 @@ public class ItemTests
         ManageTemplate<PlayerManage>.Instance.mPause = true;
         Play.Frames(100);
         Assert.Equal(0.8f, ManageTemplate<PlayerState>.Instance.mHP, 3);
-        Assert.Equal("die", cheese.GetComponent<Animator>().currentState);
+        Assert.True(cheese == null);
 
         Round();
         GameObject frog = Ahead(4, 6);
@@ -170,6 +185,8 @@ public class ItemTests
         Snake[0].position = frog.transform.position;
         Play.Frames(2);
         Assert.Equal(100, Prefs.mGold);
+        Play.Frames(50);
+        Assert.True(frog == null);
 
         Round();
         Ahead(6);
@@ -178,6 +195,19 @@ public class ItemTests
         Play.Frames(45);
         GameObject landed = Engine.Find("prop04(Clone)", true);
         Assert.Equal(-11f, landed.transform.position.y, 3);
+    }
+
+    [Fact]
+    public void AnItemThatLandsOnTheHeadActsAsWhenTheHeadRunsIntoIt()
+    {
+        Round();
+        ParkTheSnake();
+        GameObject emitter = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Props/PropParaCurve"));
+        emitter.GetComponent<PropEmitter>().mStart(Resources.Load<GameObject>("Prefabs/Props/Props/prop05"), null,
+            Vector3.zero, Snake[0].position, Dir.Up, 5.5f, 1.5f);
+        Until(() => emitter == null, 200);
+        Play.Frames(2);
+        Assert.NotNull(Snake[0].Find("Balloon(Clone)"));
     }
 
     [Fact]
@@ -196,6 +226,8 @@ public class ItemTests
         Play.Frames(1000);
         Assert.True(trigger.GetComponent<CircleCollider2D>().enabled);
         Assert.Equal("die", Snake[0].Find("Balloon(Clone)").GetComponent<Animator>().currentState);
+        Play.Frames(60);
+        Assert.Null(Snake[0].Find("Balloon(Clone)"));
 
         Round();
         Ahead(9);
@@ -205,34 +237,36 @@ public class ItemTests
         Play.Frames(40);
         Assert.Equal(4f, picture.localScale.x);
         ControllerSingleton<CountdownPanel>.Instance.mHPLockStart(Vector2.zero);
-        for (int i = 0; i < 21; i++) Play.Run("call PropCanvas/LockPanel Event_Countdown");
-        Play.Frames(40);
+        ParkTheSnake();
+        Play.Frames(21 * 50 + 40);
         Assert.Equal(1f, picture.localScale.x);
         Assert.True(ControllerSingleton<PlayerHeadCollider>.Instance.mIsCheck);
 
         Round();
         GameObject ufo = Ahead(30);
         Play.Frames(25);
-        ManageTemplate<PlayerManage>.Instance.mPause = true;
+        ParkTheSnake();
         Assert.Equal("start", ufo.GetComponent<Animator>().currentState);
         Vector3 from = ufo.transform.position;
-        Play.Run("call prop30(Clone) StartMove", "frames 800");
+        Until(() => ufo.GetComponent<Animator>().currentState == "halo", 2000);
         Assert.NotEqual(from, ufo.transform.position);
-        Assert.Equal("halo", ufo.GetComponent<Animator>().currentState);
-        Play.Run("call prop30(Clone) GiveOut");
+        Play.Frames(26);
         Assert.Equal(ufo.transform.position, Engine.Find("prop00(Clone)", true).transform.position);
-        for (int i = 0; i < 4; i++) Play.Run("call prop30(Clone) StartMove", "frames 800");
         Assert.Contains(ufo, Generator.mCurrentPropList);
-        Play.Run("call prop30(Clone) StartMove");
-        Assert.Equal("end", ufo.GetComponent<Animator>().currentState);
+        Until(() => ufo.GetComponent<Animator>().currentState == "end", 10000);
         Assert.DoesNotContain(ufo, Generator.mCurrentPropList);
+        Play.Frames(51);
+        Assert.True(ufo == null);
+        Assert.Equal(5, AllNamed("prop00(Clone)"));
 
         Round();
         ManageTemplate<PlayerManage>.Instance.mAddBody(8);
         Ahead(31);
         Play.Frames(25);
         Assert.Equal(12, Snake.Count);
-        Play.Run("call LaserGun(Clone) ShowLaser", "call LaserGun(Clone) StartLaser", "frames 40");
+        Play.Frames(20);
+        Assert.True(Engine.Find("LaserGun(Clone)/Line", true).activeSelf);
+        Play.Frames(50);
         Assert.Equal(4, Snake.Count);
         Assert.False(Engine.Find("LaserGun(Clone)/Line", true).activeSelf);
     }

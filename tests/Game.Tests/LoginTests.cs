@@ -50,15 +50,15 @@ public class LoginTests
     }
 
     [Fact]
-    public void TheGuideOpensOnceAndPagesBySwipeAndButtons()
+    public void TheGuideOpensAfterTheFirstLoadingAndPagesBySwipeAndButtons()
     {
         Play.Start();
-        Play.Run("call MenuCanvas/LoginPanel Event_StartWind");
+        Play.Frames(60);
         Assert.Equal("Open", Play.State("MenuCanvas/GuidePanel"));
-        Play.Run("call MenuCanvas/GuidePanel/Buttons Exit");
-        Assert.Equal("Close", Play.State("MenuCanvas/GuidePanel"));
-        Play.Run("call MenuCanvas/LoginPanel Event_StartWind");
-        Assert.Equal("Close", Play.State("MenuCanvas/GuidePanel"));
+        Assert.Equal(1, Prefs.mLoginNum);
+        Play.Frames(50);
+        Assert.Equal(new[] { true, false }, new[] { Play.Get<Animator>("MenuCanvas/GuidePanel/Pages/Page0").GetBool("IsStart"),
+            Play.Get<Animator>("MenuCanvas/GuidePanel/Pages/Page1").GetBool("IsStart") });
 
         Transform pages = Play.Find("MenuCanvas/GuidePanel/Pages").transform;
         Play.Run("pointer MenuCanvas/GuidePanel down 600 600", "pointer MenuCanvas/GuidePanel up 100 600", "frames 15");
@@ -101,8 +101,10 @@ public class LoginTests
 
         Play.Run("call MenuCanvas/OptionPanel Btn_Credits");
         Assert.Equal("start", Play.State("MenuCanvas/CreditsPanel"));
-        Play.Run("pointer MenuCanvas/CreditsPanel click 10 10", "call MenuCanvas/CreditsPanel Event_CloseOptionPanel");
+        Play.Run("pointer MenuCanvas/CreditsPanel click 10 10");
         Assert.Equal("end", Play.State("MenuCanvas/CreditsPanel"));
+        Assert.Equal("Open", Play.State("MenuCanvas/OptionPanel"));
+        Play.Frames(50);
         Assert.Equal("Close", Play.State("MenuCanvas/OptionPanel"));
     }
 
@@ -153,7 +155,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void TheDailyFreeHeroCountsDownAndUnlocksAHeroWhenTheTimeHasPassed()
+    public void TheDailyFreeHeroCountsDownAndUnlocksAHeroAndFlashesTheHeroesButtonWhenTheTimeHasPassed()
     {
         Play.Start();
         Assert.Matches(@"^\d{1,2}:\d\d:\d\d$", Play.Text("MenuCanvas/FreeHeroTimer/Countdown"));
@@ -166,8 +168,12 @@ public class LoginTests
         Assert.Equal(2, OwnedHeroes());
         Assert.Equal("Open", Play.State("MenuCanvas/FreeHeroPanel"));
         Assert.Equal(Prefs.mCurrentHero, PlayerGlobal.mRoleID);
+        Transform button = Play.Find("MenuCanvas/LoginPanel/AvatarButton").transform;
+        Assert.Equal(1f, button.localScale.x);
         Play.Frames(51);
         Assert.Equal("Close", Play.State("MenuCanvas/FreeHeroPanel"));
+        Play.Frames(10);
+        Assert.True(button.localScale.x > 1);
         Assert.NotEqual(past.Day + "/21/30", PlayerPrefs.GetString("FreeTime").Substring(PlayerPrefs.GetString("FreeTime").IndexOf('/', 5) + 1));
     }
 
@@ -175,11 +181,45 @@ public class LoginTests
     public void AReminderIsScheduledWhenTheGameIsPausedAndClearedOnResume()
     {
         Play.Start();
-        Engine.ApplicationPause(true);
+        Play.Run("app pause");
         Assert.Single(NotificationManager.Scheduled);
         Assert.Contains("A new hero to unlock!", NotificationManager.Scheduled[0]);
-        Engine.ApplicationPause(false);
+        Play.Run("app resume");
         Assert.Empty(NotificationManager.Scheduled);
+    }
+
+    /// <summary>A launch of the start command with the saved-data file, typing these commands.</summary>
+    static void Launch(string file, params string[] commands)
+    {
+        PlayerPrefs.DeleteAll();
+        Time.timeScale = 1;
+        CtrlModeSelManager.mCtrlMode = 0;
+        var input = Console.In;
+        Console.SetIn(new System.IO.StringReader(string.Join("\n", commands)));
+        try { Program.Main(new[] { file }); }
+        finally { Console.SetIn(input); }
+    }
+
+    [Fact]
+    public void ASecondLaunchWithTheSavedDataKeepsGoldHeroesBestAndUnlocksAndSkipsTheGuide()
+    {
+        string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+        try
+        {
+            Launch(file, "frames 15", "call MenuCanvas/LoginPanel Btn_PlayGame", "frames 63", "call MenuGameCanvas/PlayAdsPanel Btn_PlayGame",
+                "frames 153", "pointer InputArea down 360 640", "pointer InputArea drag 360 300", "pointer InputArea up 360 300", "frames 1100",
+                "call MenuGameCanvas/ExitBox Btn_LoadScene 1", "frames 20", "call MenuCanvas/LoginPanel Btn_bonus",
+                "text MenuCanvas/BonusPanel/InputField 99c97o65", "call MenuCanvas/BonusPanel Btn_OK",
+                "text MenuCanvas/BonusPanel/InputField 49m11198", "call MenuCanvas/BonusPanel Btn_OK");
+            int[] first = { Prefs.mGold + Prefs.mPropUnlockGold, OwnedHeroes(), Prefs.mBest, Prefs.mPropUnlockData };
+            Assert.Equal(new[] { 945, 4, 1, 13 }, first);
+
+            Launch(file, "frames 80");
+            Assert.Equal(first, new[] { Prefs.mGold + Prefs.mPropUnlockGold, OwnedHeroes(), Prefs.mBest, Prefs.mPropUnlockData });
+            Assert.Equal("ButtonStart", Play.State("MenuCanvas/LoginPanel"));
+            Assert.Equal("", Play.State("MenuCanvas/GuidePanel"));
+        }
+        finally { System.IO.File.Delete(file); }
     }
 
     [Fact]

@@ -73,7 +73,8 @@ public class RoundTests
         Play.Frames(2);
         Assert.Equal("Close", Play.State("GiftCanvas/LoadingPanel"));
         Assert.Equal("Open", Play.State("MenuGameCanvas/DoubleGoldsBox"));
-        Play.Run("call MenuGameCanvas/DoubleGoldsBox Event_OpenX2", "frames 100");
+        Play.Frames(100);
+        Assert.Equal("Open", Play.State("MenuGameCanvas/X2Icon"));
         Assert.Equal(GameMainLoop.MainSceneState.RunGame, GameMainLoop.mCurrentState);
         ManageTemplate<ScoreManage>.Instance.mSetGoldUI(5);
         Assert.Equal("10", Play.Text("GameCanvas/SceneUI/Money"));
@@ -188,7 +189,7 @@ public class RoundTests
             ManageTemplate<ScoreManage>.Instance.mSetGoldUI(60);
             for (int i = 0; i < 19; i++) ManageTemplate<FreeGiftManage>.Instance.GetGoldCount();
             Die();
-            Play.Run("frames 151", "call MenuGameCanvas/ScorePanel Event_OpenScrose");
+            Play.Frames(201);
             Assert.Equal((7 * round).ToString(), Play.Text("MenuGameCanvas/ScorePanel/Score"));
             Assert.Equal(7 * round, Prefs.mBest);
             Assert.Equal(round, Prefs.mEffectiveNum);
@@ -200,7 +201,7 @@ public class RoundTests
         Assert.Equal("Open", Play.State("GiftCanvas/GiftPanel"));
         Assert.Equal(FreeGiftManage.GiftType.Golds, ManageTemplate<FreeGiftManage>.Instance.mGiftType);
 
-        Play.Run("call GiftCanvas/GiftPanel Event_FreeGift", "frames 51");
+        Play.Frames(101);
         Assert.Equal("+5000", Play.Text("GiftCanvas/FreeGoldPanel/Text"));
         Assert.Equal("Close", Play.State("GiftCanvas/FreeGoldPanel"));
         Assert.Equal(13, Prefs.mPropUnlockData);

@@ -170,7 +170,6 @@ public class RulesTests
     [Theory]
     [InlineData(5.4f, 100, 5)]
     [InlineData(5.4f, -100, 6)]
-    [InlineData(-1f, 0, 0)]
     public void TheHeroCarouselSnapsToTheNextHeroInTheDirectionOfTheFlick(float from, float velocity, int hero)
     {
         Play.Start();
@@ -183,6 +182,23 @@ public class RulesTests
         Play.Run("pointer " + scroll + " up 400 600", "frames 100");
         Assert.Equal(hero, sr.horizontalNormalizedPosition * 31, 3);
         Assert.False(ControllerSingleton<IScrollAvatarManage>.Instance.mIsScrolling);
+    }
+
+    [Theory]
+    [InlineData(0f, 700, 0)]
+    [InlineData(1f, 100, 31)]
+    public void AFlingPastAnEndOfTheCarouselStopsAtTheFirstOrLastHero(float from, int to, int hero)
+    {
+        Play.Start();
+        Play.Run("call MenuCanvas/LoginPanel Btn_avatar", "frames 2");
+        const string scroll = "MenuAvatarCanvas/AvatarPanel/PanelScroll/ScrollRect";
+        var sr = Play.Get<ScrollRect>(scroll);
+        sr.horizontalNormalizedPosition = from;
+        Play.Run("pointer " + scroll + " down 400 600", "pointer " + scroll + " drag " + to + " 600", "pointer " + scroll + " up " + to + " 600");
+        // Frames run here, not through the typed commands, so that an error in them fails the test.
+        for (int i = 0; i < 100; i++) Engine.Step();
+        Assert.Equal(hero, sr.horizontalNormalizedPosition * 31, 3);
+        Assert.Equal(ManageTemplate<BaseDatas>.Instance.mAvatarNameArray[hero], Play.Text("MenuAvatarCanvas/AvatarPanel/HeadBG/AvatarName"));
     }
 
     [Theory]
