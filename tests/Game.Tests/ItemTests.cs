@@ -98,7 +98,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void ACoinPaysGoldAndScoreGrowsTheBodyPopsItsScoreAndLeavesTheBoard()
+    public void ACoinPaysGoldAndScoreGrowsTheBodyPopsItsScoreAndLeavesTheBoardAndABombShortensIt()
     {
         Round();
         GameObject coin = Ahead(0);
@@ -114,6 +114,16 @@ public class ItemTests
         Play.Frames(60);
         Assert.Null(Engine.Find("PopupScore(Clone)", true));
         Assert.True(coin == null);
+
+        // The bomb takes ten segments, then its clip plays the explosion, which removes it.
+        GameObject bomb = Ahead(7);
+        Play.Frames(25);
+        Assert.Single(Snake);
+        Assert.Equal("state", bomb.GetComponent<Animator>().currentState);
+        Play.Frames(50);
+        Assert.Equal("Do", bomb.GetComponent<Animator>().currentState);
+        Play.Frames(50);
+        Assert.True(bomb == null);
     }
 
     [Fact]
