@@ -91,10 +91,10 @@ public static class Scenes
     static readonly Dictionary<int, int[]> _coins = new Dictionary<int, int[]> {
         {0, new[] {5, 1, 1}}, {7, new[] {-1, -1, -10}}, {8, new[] {200, 10, 1}}, {10, new[] {400, 16, 1}},
         {11, new[] {-1, -1, 1}}, {12, new[] {400, 1, 1}}, {13, new[] {-1, -1, 1}}, {14, new[] {800, 1, 1}},
-        {15, new[] {-1, -1, 1}}, {16, new[] {800, 5, 1}}, {17, new[] {-1, -1, 1}}, {18, new[] {1600, 8, 1}},
+        {16, new[] {800, 5, 1}}, {17, new[] {-1, -1, 1}}, {18, new[] {1600, 8, 1}},
         {19, new[] {-1, -1, -30}}, {20, new[] {1000, 1, 1}}, {21, new[] {-1, -1, 1}}, {22, new[] {2250, 1, 1}},
         {23, new[] {-1, -1, 1}}, {24, new[] {2400, 8, 1}}, {25, new[] {-1, -1, 1}}, {26, new[] {6000, 40, 1}},
-        {27, new[] {-1, -1, 1}}, {28, new[] {4800, 16, 1}} };
+        {28, new[] {4800, 16, 1}} };
 
     static void RegisterResources()
     {
@@ -179,7 +179,10 @@ public static class Scenes
                 ani.AddEvent("die", 1, "Event_Destroy", 0f);
                 break;
             case 3:
+            case 15:
+            case 27:
                 var cheese = go.AddComponent<Prop03>();
+                cheese._hpr = id == 3 ? 0.1f : id == 15 ? 0.2f : 1f / 3;
                 cheese._sprites = Sprites("Cheese", 2);
                 cheese._sr = go.GetComponent<SpriteRenderer>();
                 Collider<PolygonCollider2D>(go, 0.6f);

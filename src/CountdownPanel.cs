@@ -106,6 +106,9 @@ public class CountdownPanel : ControllerSingleton<CountdownPanel>
 
         _isStart = true;
         _isEnd = false;
+        // 上次锁定停在 0, 重新显示满的计时
+        _txt.text = _temp.ToString();
+        _img.fillAmount = 1;
         _ani.SetBool("IsOpen", true);
 
         // Head collision checks are turned off for the length of the lock and turned back on when

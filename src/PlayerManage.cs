@@ -60,8 +60,8 @@ public class PlayerManage : ManageTemplate<PlayerManage>
 		_isRotating = false;
 		head.position = Vector2.zero;
 		head.rotation = _targetRot = ManageTemplate<mGetQuaternion>.Instance.mDirToAngle (_dir);
-		_path.Add (Vector2.zero);
-		_path.Add (new Vector2 (-(bodyCount + 1) * _space, 0));
+		for (int i = 0; i <= bodyCount; i++)
+			_path.Add (new Vector2 (-i * _space, 0));
 		_snakeList.Add (head);
 		mAddBody (bodyCount);
 		Follow ();

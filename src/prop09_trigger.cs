@@ -41,6 +41,9 @@ public class prop09_trigger : PropBase<prop09_trigger>
         _hero = ManageTemplate<PlayerManage>.Instance.mSnakeList[0].GetChild(0);
         _trigger = ManageTemplate<PlayerManage>.Instance.mSnakeList[0].GetChild(1);
 
+        // 大头期间HP锁定, 锁定结束时缩回
+        ControllerSingleton<CountdownPanel>.Instance.mHPLockStart(transform.position);
+
         // Head collision checks stay off until the shrink finishes, so the big head cannot end the
         // run.
         ControllerSingleton<PlayerHeadCollider>.Instance.mIsCheck = false;

@@ -161,6 +161,37 @@ public class ItemTests
     }
 
     [Fact]
+    public void TheMushroomAfterASafeLockHasEndedStartsItsOwnLockAndTheSnakeMovesOn()
+    {
+        Round();
+        Ahead(1);
+        Play.Frames(25);
+        ParkTheSnake();
+        Until(() => ControllerSingleton<CountdownPanel>.Instance.mGetEnd(), 1100);
+        Snake[0].position = Vector3.zero;
+        ManageTemplate<PlayerManage>.Instance.mPause = false;
+
+        Ahead(9);
+        Play.Frames(25);
+        Assert.Equal("Open", Play.State("PropCanvas/LockPanel"));
+        Assert.Equal("20", Play.Text("PropCanvas/LockPanel/Text"));
+        Assert.Equal(1f, Play.Get<UnityEngine.UI.Image>("PropCanvas/LockPanel/Fill").fillAmount);
+        Assert.False(ControllerSingleton<PlayerHeadCollider>.Instance.mIsCheck);
+        Play.Frames(40);
+        Transform picture = Snake[0].GetChild(0);
+        Assert.Equal(4f, picture.localScale.x);
+        Vector3 at = Snake[0].position;
+        Play.Frames(5);
+        Assert.True(Snake[0].position.x > at.x);
+
+        ParkTheSnake();
+        Until(() => Play.State("PropCanvas/LockPanel") == "Close", 1100);
+        Play.Frames(40);
+        Assert.Equal(1f, picture.localScale.x);
+        Assert.True(ControllerSingleton<PlayerHeadCollider>.Instance.mIsCheck);
+    }
+
+    [Fact]
     public void ThePiggyBankCheeseFrogAndFrogJar()
     {
         Round();
@@ -175,16 +206,22 @@ public class ItemTests
         Assert.True(bank == null);
         Assert.Equal(5, AllNamed("prop00(Clone)"));
 
-        Round();
-        ControllerSingleton<PlayerHeadCollider>.Instance.mHit();
-        Play.Frames(30);
-        ControllerSingleton<PlayerHeadCollider>.Instance.mHit();
-        GameObject cheese = Ahead(3);
-        Play.Frames(10);
-        ManageTemplate<PlayerManage>.Instance.mPause = true;
-        Play.Frames(100);
-        Assert.Equal(0.8f, ManageTemplate<PlayerState>.Instance.mHP, 3);
-        Assert.True(cheese == null);
+        // The cheese heals 0.1 a hit, the Mousse 0.2, three hits each, from 0.25.
+        foreach (var (id, hp) in new[] {(3, 0.55f), (15, 0.85f)})
+        {
+            Round();
+            ManageTemplate<PlayerManage>.Instance.mPause = true;
+            for (int i = 0; i < 3; i++)
+            {
+                ControllerSingleton<PlayerHeadCollider>.Instance.mHit();
+                Play.Frames(30);
+            }
+            Assert.Equal(0.25f, ManageTemplate<PlayerState>.Instance.mHP, 3);
+            GameObject cheese = Ahead(id, 0.7f);
+            Play.Frames(110);
+            Assert.Equal(hp, ManageTemplate<PlayerState>.Instance.mHP, 3);
+            Assert.True(cheese == null);
+        }
 
         Round();
         GameObject frog = Ahead(4, 6);
@@ -221,7 +258,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void TheBalloonMushroomUfoAndLaserGun()
+    public void TheBalloonUfoAndLaserGun()
     {
         Round();
         Ahead(5);
@@ -238,19 +275,6 @@ public class ItemTests
         Assert.Equal("die", Snake[0].Find("Balloon(Clone)").GetComponent<Animator>().currentState);
         Play.Frames(60);
         Assert.Null(Snake[0].Find("Balloon(Clone)"));
-
-        Round();
-        Ahead(9);
-        Play.Frames(25);
-        Transform picture = Snake[0].GetChild(0);
-        Assert.False(ControllerSingleton<PlayerHeadCollider>.Instance.mIsCheck);
-        Play.Frames(40);
-        Assert.Equal(4f, picture.localScale.x);
-        ControllerSingleton<CountdownPanel>.Instance.mHPLockStart(Vector2.zero);
-        ParkTheSnake();
-        Play.Frames(21 * 50 + 40);
-        Assert.Equal(1f, picture.localScale.x);
-        Assert.True(ControllerSingleton<PlayerHeadCollider>.Instance.mIsCheck);
 
         Round();
         GameObject ufo = Ahead(30);

@@ -13,6 +13,8 @@ public class SnakeTests
         List<Transform> snake = ManageTemplate<PlayerManage>.Instance.mSnakeList;
         Assert.Equal(4, snake.Count);
         Vector2 start = snake[0].position;
+        // The body starts in a row behind the head, one space apart.
+        for (int i = 1; i < 4; i++) Assert.Equal(new Vector2(start.x - i, 0), (Vector2)snake[i].position);
 
         Play.Frames(10);
         Vector2 moved = snake[0].position;
