@@ -25,6 +25,7 @@ public class IScrollAvatarEffect : ManageTemplate<IScrollAvatarEffect>
         _isi = ManageTemplate<IScrollInit>.Instance;
         _isa = ControllerSingleton<IScrollAvatarManage>.Instance;
         _io = ManageTemplate<IPrefsManage>.Instance;
+        _currentID = _io.mCurrentHero;
         InitScaleAvatar();
     }
 
@@ -57,7 +58,6 @@ public class IScrollAvatarEffect : ManageTemplate<IScrollAvatarEffect>
             //根据角色选中时切换价格显示[已购买则显示开始按钮，否则显示价格图片
             ManageTemplate<AvatarPurchasing>.Instance.SetImageSwitch(_currentID);
             _isi.mAvatarElement[_currentID].GetComponent<Animator>().SetTrigger("Start");
-            // On the first change _lastID is 0, so avatar 0 gets End even if it never got Start.
             _isi.mAvatarElement[_lastID].GetComponent<Animator>().SetTrigger("End");
             _isi.mAvatarName.text = _isi.mAvatarNameArray[_currentID];
             ControllerSingleton<IScrollAvatarManage>.Instance.GetComponent<SoundSimple>().Play();
@@ -67,8 +67,8 @@ public class IScrollAvatarEffect : ManageTemplate<IScrollAvatarEffect>
     public bool GetCurrentID_Frame()
     {
         // Grid index comes from the scroll position, not from PlayerGlobal.mRoleID, which
-        // GetNextPosition sets.
-        _tempCurrentID = (int)_isa.mGetCurrentGridID(_isa.mSr.horizontalNormalizedPosition);
+        // GetNextPosition sets; a drag past either end counts as the first or last slot.
+        _tempCurrentID = Mathf.Clamp((int)_isa.mGetCurrentGridID(_isa.mSr.horizontalNormalizedPosition), 0, 31);
         if (_currentID != _tempCurrentID)
         {
             _lastID = _currentID;

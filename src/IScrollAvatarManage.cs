@@ -188,7 +188,7 @@ public class IScrollAvatarManage : ControllerSingleton<IScrollAvatarManage>, IPo
     private float GetNextPosition (float currentPos, float augmenter) //计算下一个位置的坐标
     {
         // Also sets the selected role ID, clamped to 0–31, as a side effect.
-        PlayerGlobal.mRoleID = (int)(this.mGetCurrentGridID(Mathf.Abs(currentPos)) + augmenter);
+        PlayerGlobal.mRoleID = (int)(this.mGetCurrentGridID(currentPos) + augmenter);
         if(PlayerGlobal.mRoleID>31) PlayerGlobal.mRoleID = 31;
         if (PlayerGlobal.mRoleID < 0) PlayerGlobal.mRoleID = 0;
         return (PlayerGlobal.mRoleID * _space);

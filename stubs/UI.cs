@@ -44,7 +44,8 @@ namespace UnityEngine.UI
     /// <summary>
     /// Horizontal scrolling, or vertical where the scene says so: a drag moves the normalized
     /// position by the pointer's movement over contentWidth pixels (the length along the scroll); on release it keeps moving with
-    /// its velocity, which decays. The position stays within 0..1 and the movement stops at an end.
+    /// its velocity, which decays. A drag can pull the position past either end (elastic, the engine's default);
+    /// once released it stays within 0..1 and the movement stops at an end.
     /// The content is laid out from the position across contentWorldWidth world units.
     /// </summary>
     public class ScrollRect : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
@@ -85,7 +86,7 @@ namespace UnityEngine.UI
 
         void Layout()
         {
-            if (_position < 0 || _position > 1) { _position = Mathf.Clamp01(_position); velocity = Vector2.zero; }
+            if (!_dragging && (_position < 0 || _position > 1)) { _position = Mathf.Clamp01(_position); velocity = Vector2.zero; }
             if (content == null) return;
             Vector3 at = content.localPosition;
             content.localPosition = vertical ? new Vector3(at.x, _position * contentWorldWidth, 0) : new Vector3(-_position * contentWorldWidth, at.y, 0);

@@ -54,6 +54,18 @@ public class AvatarTests
     }
 
     [Fact]
+    public void TheCarouselOpensOnTheSavedHeroSoATouchThereChangesNoHero()
+    {
+        Open(3);
+        Play.Run("pointer " + Scroll + " down 400 600", "pointer " + Scroll + " drag 340 600", "pointer " + Scroll + " up 340 600", "frames 200");
+        int seen = PlayerGlobal.mRoleID;
+        Play.Run("key escape", "frames 20", "call MenuCanvas/LoginPanel Btn_avatar", "frames 2", "pointer " + Scroll + " down 400 600", "frames 1");
+        Assert.True(seen > 0);
+        Assert.Equal("", Play.State(Scroll + "/Slot" + seen + "/Avatar"));
+        Assert.Equal("Start", Play.State(Scroll + "/Slot0/Avatar"));
+    }
+
+    [Fact]
     public void TheItemListShowsUnlockStateALongPressShowsDetailsAndADragMovesItAndFadesTheArrows()
     {
         Open(3);
