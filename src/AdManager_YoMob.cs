@@ -60,6 +60,7 @@ public class AdManager_YoMob : ControllerSingleton<AdManager_YoMob>
     public void mShowRewardedAd()
     {
         _playAdsState = PlayAdsState.Null;
+        _isFinished = false;
 
         if (TGSDK.CouldShowAd( _sceneID ))
         {
@@ -87,6 +88,7 @@ public class AdManager_YoMob : ControllerSingleton<AdManager_YoMob>
         };
         TGSDK.AdCloseCallback = (ret) => {
 
+            _music.Pause( false );
             if( _isFinished )
             {
                 _playAdsState = PlayAdsState.Finished;//广告成功观看

@@ -43,6 +43,7 @@ public class AdsPanelManage : ControllerSingleton<AdsPanelManage>
                 ManageTemplate<GameMainLoop>.Instance.mMainSceneState = GameMainLoop.MainSceneState.StartCD;
                 // Resetting to Null stops any further reaction until the next ad.
                 ControllerSingleton<AdManager_YoMob>.Instance.mPlayADState = AdManager_YoMob.PlayAdsState.Null;
+                _subState = 0;
             }
         }
         else

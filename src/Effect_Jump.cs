@@ -35,7 +35,7 @@ public class Effect_Jump : MonoBehaviour
             {
                 y = _originY;
             }
-            if (y <= _originX && x <= _originY)
+            if (x <= _originX && y <= _originY)
             {
                 _isJumpHP = false;
             }

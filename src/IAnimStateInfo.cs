@@ -45,6 +45,7 @@ public class IAnimStateInfo
 		} else {
 			_info = ani.GetCurrentAnimatorStateInfo (0);
 			if (_info.length > 1 && _info.normalizedTime > 1.0f && _isInTraned) {
+				_isInTraned = false;
 				return true;
 			}
 		}				

@@ -77,7 +77,7 @@ public class INotification : MonoBehaviour
         {
             seconds = newDate.Hour * 3600 + newDate.Minute * 60 - (DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60);
         }
-        NotificationManager.SendWithAppIcon( TimeSpan.FromSeconds( seconds ), _title, _message, new Color( 0, 0.6f, 1 ), NotificationIcon.Message );
+        NotificationManager.SendWithAppIcon( TimeSpan.FromSeconds( seconds ), _title, message, new Color( 0, 0.6f, 1 ), NotificationIcon.Message );
     }
 
     void CleanNotification()

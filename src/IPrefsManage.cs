@@ -141,8 +141,7 @@ public class IPrefsManage : ManageTemplate<IPrefsManage> {
 	}
 
 	public bool mGetHeroPurchaseData(int index) {
-		// An index of exactly 32 still passes this check.
-		if (index > _maximumRole)
+		if (index >= _maximumRole)
 			return false;
 		return IBit.GetBoolFromInt (PlayerPrefs.GetInt (Name.HeroPurchaseData), index);
 	}

@@ -14,7 +14,7 @@ public static class IResources
         List<Sprite> spriteList = new List<Sprite>();
         for (var j = 0; j < objects.Length; ++j)
         {
-            if (objects[j].name.StartsWith(name))
+            if (objects[j] is Sprite && objects[j].name.StartsWith(name))
             {
                 spriteList.Add(objects[j] as Sprite);
                 if (count != 0)

@@ -10,8 +10,7 @@ public class ObjRotation : MonoBehaviour
 
     void Update()
     {
-        // Rotate applies these as per-frame increments, so the x and y terms also add up each
-        // frame.
-        transform.Rotate(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, rotAngle);
+        // Turns about Z only; the x and y angles stay as placed.
+        transform.Rotate(0, 0, rotAngle);
     }
 }

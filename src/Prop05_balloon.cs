@@ -60,8 +60,9 @@ public class Prop05_balloon : PropBase <Prop05_balloon> {
 			_audio_hit.Play();
 		}
 
-		// Popped by the spawned trigger objects; the die animation runs three times faster.
-		if (other.gameObject.name == "prop09" || other.gameObject.name == "prop29") {
+		// Popped by the spawned mushroom items; the die animation runs three times faster.
+		if (other.gameObject.name == "prop09(Clone)" || other.gameObject.name == "prop29(Clone)") {
+			_trigger.GetComponent <CircleCollider2D>().enabled = true;
 			_ani.SetTrigger("die");
 			_ani.speed = 3f;
 			_isDie = true;

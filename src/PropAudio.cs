@@ -13,10 +13,10 @@ public class PropAudio : MonoBehaviour
 
     private void Update()
     {
-        // No new sound starts while one is still playing.
-        if (_audio.IsPlay()) return;
         if (Input.GetMouseButtonDown(0)) _isBtnDown = true;
         if (Input.GetMouseButtonUp(0)) { _isBtnDown = false; _isTrigger = false; }
+        // No new sound starts while one is still playing.
+        if (_audio.IsPlay()) return;
         PlayAudio();
     }
 

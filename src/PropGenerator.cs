@@ -186,9 +186,9 @@ public class PropGenerator : ManageTemplate<PropGenerator> {
 				_isRandom = true;
 				_itemCounter = 0;
 
-				// The int overload of Random.Range excludes its upper bound, so with Length - 1
-				// the last entry (28) is never chosen.
-				_idList.Add(randomID [Random.Range(0, randomID.Length - 1)]);
+				// The int overload of Random.Range excludes its upper bound, so Length takes in
+				// the last entry (28) too.
+				_idList.Add(randomID [Random.Range(0, randomID.Length)]);
 			}
 		}
 

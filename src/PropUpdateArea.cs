@@ -37,7 +37,7 @@ public class PropUpdateArea {
 			new IRect(minX + 3, maxX - 3, minY + 3, maxY - 3),
 			new IRect(minX + 3, maxX - 3, minY + 3, maxY - 3),
 
-			new IRect(minX, minX, maxX, maxX),
+			new IRect(minX, maxX, minX, maxX),
 			new IRect(minX + 3, maxX - 3, minY + 3, maxY - 3),
 			new IRect(originPoint, originPoint, originPoint, originPoint),
 			new IRect(minX + 3, maxX - 3, minY + 3, maxY - 3), 

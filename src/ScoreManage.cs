@@ -59,7 +59,7 @@ public class ScoreManage : ManageTemplate<ScoreManage>
              _isDouble = 2;
              if (ManageTemplate<BaseDatas>.Instance.mCurrentLanguage == BaseDatas.LANGUAGE.CN || ManageTemplate<BaseDatas>.Instance.mCurrentLanguage == BaseDatas.LANGUAGE.CNT)
              {
-                 _txtBest.font = ControllerSingleton<GameMain>.Instance.mFont;
+                 _txtGold.font = ControllerSingleton<GameMain>.Instance.mFont;
                  _txtGold.text = "[富豪只求高分!]";
                  _txtGold.fontSize = 50;
              }

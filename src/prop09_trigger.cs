@@ -54,10 +54,10 @@ public class prop09_trigger : PropBase<prop09_trigger>
 
     void Update()
     {
-        // Evaluated every frame, so the shrink can start more than once if the countdown stays
-        // ended.
+        // The shrink starts once, when the countdown ends; Update then stops.
         if (ControllerSingleton<CountdownPanel>.Instance.mGetEnd())
         {
+            enabled = false;
             DestoryCollider(gameObject.GetComponent<CircleCollider2D>());
             StartCoroutine(DoENarrowHead());
             _audio_die.Play();

@@ -16,13 +16,15 @@ namespace Together
         /// <summary>Always true but where a test says otherwise.</summary>
         public static bool adAvailable = true;
         public static bool CouldShowAd(string sceneID) => adAvailable;
+        /// <summary>Watched to the end but where a test closes it early.</summary>
+        public static bool adWatched = true;
 
         public static void ShowAd(string sceneID)
         {
             Debug.Log("[TGSDK] ad playing");
             Engine.NextFrame(() =>
             {
-                AdRewardSuccessCallback?.Invoke(sceneID);
+                if (adWatched) AdRewardSuccessCallback?.Invoke(sceneID);
                 AdCloseCallback?.Invoke(sceneID);
             });
         }

@@ -23,6 +23,9 @@ public class DecorationTests
         Assert.InRange(button.localScale.x, 1f, 1.1f);
         Assert.NotEqual(breath, button.localScale.x);
         Assert.Equal((angle + 25) % 360, sun.rotation.eulerAngles.z, 2);
+        sun.rotation = Quaternion.Euler(30, 0, 0);
+        Play.Frames(5);
+        Assert.Equal(30f, sun.rotation.eulerAngles.x, 2);
         Assert.NotEqual(Quaternion.identity, sub.rotation);
         bool shook = false, restored = false;
         for (int i = 0; i < 150; i++)

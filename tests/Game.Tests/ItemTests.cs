@@ -186,7 +186,9 @@ public class ItemTests
 
         ParkTheSnake();
         Until(() => Play.State("PropCanvas/LockPanel") == "Close", 1100);
-        Play.Frames(40);
+        Play.Frames(20);
+        Assert.True(picture.localScale.x > 1.5f);
+        Play.Frames(20);
         Assert.Equal(1f, picture.localScale.x);
         Assert.True(ControllerSingleton<PlayerHeadCollider>.Instance.mIsCheck);
     }
@@ -275,6 +277,16 @@ public class ItemTests
         Assert.Equal("die", Snake[0].Find("Balloon(Clone)").GetComponent<Animator>().currentState);
         Play.Frames(60);
         Assert.Null(Snake[0].Find("Balloon(Clone)"));
+
+        // A mushroom pops it, and the head can pick items up again.
+        Round();
+        Ahead(5);
+        Play.Frames(25);
+        ParkTheSnake();
+        Ahead(9, 1.1f);
+        Play.Frames(2);
+        Assert.Equal("die", Snake[0].Find("Balloon(Clone)").GetComponent<Animator>().currentState);
+        Assert.True(Snake[0].GetChild(1).GetComponent<CircleCollider2D>().enabled);
 
         Round();
         GameObject ufo = Ahead(30);

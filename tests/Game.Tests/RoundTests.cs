@@ -78,6 +78,11 @@ public class RoundTests
         Assert.Equal(GameMainLoop.MainSceneState.RunGame, GameMainLoop.mCurrentState);
         ManageTemplate<ScoreManage>.Instance.mSetGoldUI(5);
         Assert.Equal("10", Play.Text("GameCanvas/SceneUI/Money"));
+        // A later ad closed early earns nothing.
+        TGSDK.adWatched = false;
+        try { ControllerSingleton<AdManager_YoMob>.Instance.mShowRewardedAd(); Play.Frames(1); }
+        finally { TGSDK.adWatched = true; }
+        Assert.Equal("Open", Play.State("MenuGameCanvas/AdsFailedBox"));
 
         Play.Start();
         ToTheAdOffer();
@@ -133,6 +138,7 @@ public class RoundTests
         Assert.True(Play.Get<SpriteRenderer>("Input2Area/Up").enabled);
         Play.Run("pointer Input2Area click 100 640", "frames 40");
         Assert.Equal(Dir.Left, Heading());
+        Assert.Equal(Dir.Left, ManageTemplate<mGetQuaternion>.Instance.mAngleToDir(Snake[0].rotation));
         Play.Run("call MenuCanvas/TestPanel Btn_DefaultMode");
     }
 

@@ -23,6 +23,14 @@ public class RulesTests
         Assert.Equal(-1, IBit.SetInt(1, 1, 32, true));
     }
 
+    [Fact]
+    public void ASpriteSheetGivesItsSpritesAndNotItsTexture()
+    {
+        Resources.Add("Sheet/head", new Material());
+        for (int i = 0; i < 3; i++) Resources.Add("Sheet/head" + i, new Sprite());
+        Assert.Equal(new[] { "head0", "head1" }, System.Array.ConvertAll(IResources.LoadSprite("Sheet", "head", 2), s => s.name));
+    }
+
     [Theory]
     [InlineData(999, "999")]
     [InlineData(123456, "123,456")]
@@ -122,8 +130,8 @@ public class RulesTests
             for (int i = 0; i < 15; i++) spawned.Add(ItemTests.NextSpawn());
             Assert.Equal(unlocked == 4 ? "01" : "04", spawned[14]);
             Assert.Equal(unlocked == 4 ? 6f : 4f, ManageTemplate<PlayerManage>.Instance.Speed);
-            // The random slot is one of the random items, never the last of them (28).
-            Assert.Contains(int.Parse(spawned[11]), new[] { 5, 6, 7, 8, 9, 10, 12, 14, 15, 16, 17, 18, 20, 22, 24, 26 });
+            // The random slot is one of the random items.
+            Assert.Contains(int.Parse(spawned[11]), new[] { 5, 6, 7, 8, 9, 10, 12, 14, 15, 16, 17, 18, 20, 22, 24, 26, 28 });
         }
     }
 
@@ -199,6 +207,11 @@ public class RulesTests
         for (int i = 0; i < 100; i++) Engine.Step();
         Assert.Equal(hero, sr.horizontalNormalizedPosition * 31, 3);
         Assert.Equal(ManageTemplate<BaseDatas>.Instance.mAvatarNameArray[hero], Play.Text("MenuAvatarCanvas/AvatarPanel/HeadBG/AvatarName"));
+
+        // Held past the end, then let go: the hero selected is the one shown.
+        Play.Run("pointer " + scroll + " down 400 600", "pointer " + scroll + " drag " + to + " 600", "pointer " + scroll + " drag " + to + " 600",
+            "pointer " + scroll + " up " + to + " 600", "frames 10");
+        Assert.Equal(hero, PlayerGlobal.mRoleID);
     }
 
     [Theory]

@@ -6,13 +6,12 @@ namespace CALNELIA.Common
 	public class mGetQuaternion : ManageTemplate<mGetQuaternion>
 	{
 		/// <summary>
-		/// These are the four facings about the z axis. Left and right use 0.7 as an approximation
-		/// of a 90 degree turn.
+		/// These are the four facings about the z axis; left and right are 90 degree turns.
 		/// </summary>
 		private Quaternion _up = Quaternion.identity;
 		private Quaternion _down = new Quaternion (0, 0, 1, 0);
-		private Quaternion _left = new Quaternion (0, 0, 0.7f, 0.7f);
-		private Quaternion _right = new Quaternion (0, 0, 0.7f, -0.7f);
+		private Quaternion _left = new Quaternion (0, 0, 0.7071068f, 0.7071068f);
+		private Quaternion _right = new Quaternion (0, 0, 0.7071068f, -0.7071068f);
 					
 		public Quaternion Up {
 			get {
