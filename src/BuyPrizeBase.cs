@@ -39,18 +39,18 @@ public class BuyPrizeBase : ManageTemplate<BuyPrizeBase>
     public void Purchase_Gold(int count)
     {
         _currentPropID = _prefs.mPropUnlockData;
-        if (_currentPropID >= 32) return;
+        if (_currentPropID >= BaseDatas.mMaximumProp) return;
 
 
         // For example, gold 100, saved 20, count 500 gives 620 to spend on consecutive props.
         _currentGold = _prefs.mGold + _prefs.mPropUnlockGold + count;
-        for (int i = _currentPropID; i < 32; i++)
+        for (int i = _currentPropID; i < BaseDatas.mMaximumProp; i++)
         {
             if (_currentGold >= _data.mPropPriceArray[i])
             {
                 _currentGold -= _data.mPropPriceArray[i];
                 _prefs.mPropUnlockData++;
-                if (_prefs.mPropUnlockData >= 32)
+                if (_prefs.mPropUnlockData >= BaseDatas.mMaximumProp)
                 {
                     _prefs.mIsAllPropsUnlocked = true;
                     // A value of -1 marks gold and saved gold as unused once every prop is
@@ -155,7 +155,7 @@ public class BuyPrizeBase : ManageTemplate<BuyPrizeBase>
     public void purchase_PropsUnlockAll()
     {
         _prefs.mIsAllPropsUnlocked = true;
-        _prefs.mPropUnlockData = 32;
+        _prefs.mPropUnlockData = BaseDatas.mMaximumProp;
         _prefs.mPropUnlockGold = -1;
         _prefs.mGold = -1;
 
@@ -163,7 +163,7 @@ public class BuyPrizeBase : ManageTemplate<BuyPrizeBase>
     public void YouAreMyDad()
     {
         _prefs.mGold = -1;
-        _prefs.mPropUnlockData = 32;
+        _prefs.mPropUnlockData = BaseDatas.mMaximumProp;
          _prefs.mSetHero_AllUnlock();
         _prefs.mIsPermanent2X=_prefs.mIsAllHerosUnlocked=_prefs.mIsAllPropsUnlocked=true;
 

@@ -29,7 +29,7 @@ public class FreeHeroPanelManage : ControllerSingleton<FreeHeroPanelManage>
         _allPur = _prefs.mGetHeroAllPurchaseData();
 
         // Assumes exactly 32 heroes and a purchase array at least that long.
-        for (int i = 0; i < 32; i++)
+        for (int i = 0; i < BaseDatas.mMaximumAvatar; i++)
         {
             if (!_allPur[i]) _idList.Add(i);
         }

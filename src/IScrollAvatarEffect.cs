@@ -46,7 +46,7 @@ public class IScrollAvatarEffect : ManageTemplate<IScrollAvatarEffect>
             // Items further than 20 units from centre are off screen and keep their scale.
             if (rt.position.x > 20.0f || rt.position.x < -20.0f) continue;
             // Scale comes from distance to centre over 27, so the centred item uses curve(0).
-            float mScale = ControllerSingleton<AvatarPanelManage>.Instance.mScaleCurve.Evaluate(Mathf.Abs(rt.position.x) / 27.0f);
+            float mScale = ControllerSingleton<AvatarPanelManage>.Instance.mScaleCurve.Evaluate(Mathf.Abs(rt.position.x) / _viewWidth);
             rt.parent.localScale = new Vector3(mScale, mScale, mScale);
         }
     }
@@ -85,7 +85,7 @@ public class IScrollAvatarEffect : ManageTemplate<IScrollAvatarEffect>
         int count = _io.mCurrentHero - 3;
         for (int i = 0; i < 7; i++)
         {
-            if (count >= 0 && count < 32)
+            if (count >= 0 && count < BaseDatas.mMaximumAvatar)
             {
                 _isi.mAvatarElement[count].parent.localScale = new Vector3(_initScaleValue[i], _initScaleValue[i], _initScaleValue[i]);
             }

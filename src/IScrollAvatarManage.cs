@@ -46,7 +46,7 @@ public class IScrollAvatarManage : ControllerSingleton<IScrollAvatarManage>, IPo
     private void Awake()
     {
         _sr = GetComponent<ScrollRect>();
-        _gridCount = 32;
+        _gridCount = BaseDatas.mMaximumAvatar;
         // 32 slots on a 0–1 scroll give a step of 1/31; hero n sits at n/31.
         _space = 1.0f / (_gridCount - 1);
         _sr.horizontalNormalizedPosition = 0;

@@ -56,8 +56,8 @@ public class IScrollInit : ManageTemplate<IScrollInit>
             new Color(0.553f, 0.247f, 0.824f, 0.588f)
         };
         // Exactly 32 child slots are expected under each scroll; fewer would fail in GetChild.
-        _avatarElement = new Transform[32];
-        _propElement = new Transform[32];
+        _avatarElement = new Transform[BaseDatas.mMaximumAvatar];
+        _propElement = new Transform[BaseDatas.mMaximumProp];
         _avatarNameArray = _bd.mAvatarNameArray;
         _propNameArray = _bd.mPropNameArray;
         _propPriceArray = _bd.mPropPriceArray;
@@ -69,7 +69,7 @@ public class IScrollInit : ManageTemplate<IScrollInit>
     // Class Methods
     private void InitAvatar()
     {
-        for (int i = 0; i < 32; i++)
+        for (int i = 0; i < BaseDatas.mMaximumAvatar; i++)
         {
             _avatarElement[i] = _srAvatar.GetChild(i).GetChild(0);  //向脚本中 传值，头像数组
 
@@ -98,7 +98,7 @@ public class IScrollInit : ManageTemplate<IScrollInit>
     {
         // Props with an index below the unlock count are unlocked; the rest are locked.
         int mLimit = _prefs.mPropUnlockData;
-        for (int i = 0; i < 32; i++)
+        for (int i = 0; i < BaseDatas.mMaximumProp; i++)
         {
             _propElement[i] = _srProp.GetChild(i);
             _propElement[i].GetChild(1).GetChild(0).GetComponent<Text>().text = IMathf.ThousandSeparator(_propPriceArray[i]);

@@ -102,7 +102,7 @@ public class PropGenerator : ManageTemplate<PropGenerator> {
 		// The last sprite (index 32) has no prop; it is the icon shown for a random slot, so the
 		// sprite array is one longer than the prop array.
 		_propSpriteArray = new Sprite[33];
-		_props = new GameObject[32];
+		_props = new GameObject[BaseDatas.mMaximumProp];
 		for (int i = 0; i < _propSpriteArray.Length; i++)
 			_propSpriteArray[i] = PropGlobal.sprites[i];
 

@@ -10,7 +10,7 @@ public static class PropGlobal {
 	/// </summary>
 	static PropGlobal() {
 		sprites = IResources.LoadSprite ("Props", "PropIcon_", 33);
-		props = IResources.LoadGameObject ("Prefabs/Props/Props", "prop", 32);
+		props = IResources.LoadGameObject ("Prefabs/Props/Props", "prop", BaseDatas.mMaximumProp);
 	}
 
 	public static void Init() {

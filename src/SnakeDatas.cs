@@ -5,8 +5,8 @@ public class SnakeDatas : ManageTemplate<SnakeDatas>
     const int maximum = 32;
     string fileName;
     public Transform snakeSets = Resources.Load<Transform>("Prefabs/Snake/Snake");
-    public Transform[] snakeHeads = new Transform[32];
-    public Transform[] snakeBodys = new Transform[32];
+    public Transform[] snakeHeads = new Transform[maximum];
+    public Transform[] snakeBodys = new Transform[maximum];
 
     public SnakeDatas()
     {
