@@ -27,7 +27,7 @@ public class ArrowShowEffect : MonoBehaviour {
 	{
 		Vector3 screenPoint		= Camera.main.WorldToScreenPoint (tran.position);
 		Vector2 screenPointAdd	= new Vector2 (position + offset, screenPoint.y);
-		return (Vector2)Camera.main.ScreenToWorldPoint (screenPointAdd);
+		return Camera.main.ScreenToWorldPoint (screenPointAdd);
 	}
 
 

@@ -44,7 +44,7 @@ public class BonusPanelManager : PanelBehaviour
 
         _menuAudio = ManageTemplate<PanelOpenAudioManager>.Instance;
 
-        _basePos = (Vector2)_ipt_input.transform.position;
+        _basePos = _ipt_input.transform.position;
         // Whole seconds since startup; Update compares against this to re-check the input about
         // once a second rather than every frame.
         _counter = (int)Time.time;

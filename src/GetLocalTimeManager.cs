@@ -70,8 +70,7 @@ public class GetLocalTimeManager : MonoBehaviour
 
     DateTime GetCurrentTime()
     {
-        DateTime currentTime = DateTime.Now;
-        return currentTime;
+        return DateTime.Now;
     }
 
     DateTime GetNextTime()
@@ -82,8 +81,7 @@ public class GetLocalTimeManager : MonoBehaviour
 
         string[] arrayString = str.Split( new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries );
 
-        DateTime nextTime = new DateTime( int.Parse( arrayString[ 0 ] ), int.Parse( arrayString[ 1 ] ), int.Parse( arrayString[ 2 ] ), int.Parse( arrayString[ 3 ] ), int.Parse( arrayString[ 4 ] ), 0 );
-        return nextTime;
+        return new DateTime( int.Parse( arrayString[ 0 ] ), int.Parse( arrayString[ 1 ] ), int.Parse( arrayString[ 2 ] ), int.Parse( arrayString[ 3 ] ), int.Parse( arrayString[ 4 ] ), 0 );
     }
 
     string SaveNextTime()

@@ -56,10 +56,8 @@ public class GuidePanelManage : ControllerSingleton<GuidePanelManage>,
 			_anis[_ID].SetBool("IsStart", true);
 		}
 		else {
-			float __panelMove = Mathf.Lerp (_panelStartX, _panelEndX, _t);
-			float __selMove = Mathf.Lerp (_selStartX, _selEndX, _t);
-			_guide.localPosition = new Vector2 (__panelMove, 0);
-			_sel.localPosition = new Vector2 (__selMove, -450f);
+			_guide.localPosition = new Vector2 (Mathf.Lerp (_panelStartX, _panelEndX, _t), 0);
+			_sel.localPosition = new Vector2 (Mathf.Lerp (_selStartX, _selEndX, _t), -450f);
 		}
 	}
 

@@ -1,5 +1,3 @@
-using System;
-
 public static class IBit
 {
     /// <summary>
@@ -7,7 +5,7 @@ public static class IBit
     /// </summary>
     public static int BoolArrayToInteger(bool[] ba)
     {
-        var number = (Int32)0;
+        int number = 0;
 
         for (int i = 0; i < ba.Length; ++i)
         {
@@ -35,7 +33,7 @@ public static class IBit
     public static bool GetBoolFromInt(int number, int bitCount)
     {
         // True when bit bitCount is 1.
-        return ((number >> bitCount) & 1) == 1 ? true : false;
+        return ((number >> bitCount) & 1) == 1;
     }
 
     /// <summary>
@@ -44,9 +42,9 @@ public static class IBit
     public static int SetInt(int number, int bitCount, bool isTrue)
     {
         if (isTrue)
-            return number |= (1 << bitCount);
+            return number | (1 << bitCount);
         else
-            return number &= ~(1 << bitCount);
+            return number & ~(1 << bitCount);
     }
 
     //总结
@@ -62,6 +60,6 @@ public static class IBit
             temp |= (1 << (i & 31));
 
         temp <<= from - 1;
-        return isTure ? number |= temp : number &= ~temp;
+        return isTure ? number | temp : number & ~temp;
     }
 }

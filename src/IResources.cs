@@ -9,7 +9,7 @@ public static class IResources
     /// <param name="count"> 数量：0 - 全部 | N - 指定数量 </param>
     public static Sprite[] LoadSprite(string path, string name, int count = 0)
     {
-        UnityEngine.Object[] objects; objects = Resources.LoadAll(path);
+        UnityEngine.Object[] objects = Resources.LoadAll(path);
         int i = 0;
         List<Sprite> spriteList = new List<Sprite>();
         for (var j = 0; j < objects.Length; ++j)
@@ -29,7 +29,7 @@ public static class IResources
 
     public static GameObject[] LoadGameObject(string path, string name, int count = 0)
     {
-        UnityEngine.Object[] objects; objects = Resources.LoadAll(path);
+        UnityEngine.Object[] objects = Resources.LoadAll(path);
         int i = 0;
         List<GameObject> spriteList = new List<GameObject>();
         for (var j = 0; j < objects.Length; ++j)

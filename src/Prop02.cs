@@ -129,9 +129,9 @@ public class Prop02 : PropBase <Prop02> {
 	}
 
 	void LaunchGold () {
-		_propEffect = Instantiate(_res, _goldEmitter.position, Quaternion.identity) as GameObject;
+		_propEffect = Instantiate(_res, _goldEmitter.position, Quaternion.identity);
 		// Coins land anywhere on the grid, unlike generator spawns which use PropUpdateArea.
-		_propEffect.GetComponent <PropEmitter>().mStart(_bigGold, _bigGoldSprite, _goldEmitter.position, (Vector3) ManageTemplate <IGrid>.Instance.mGetRandomPos(), 
+		_propEffect.GetComponent <PropEmitter>().mStart(_bigGold, _bigGoldSprite, _goldEmitter.position, ManageTemplate <IGrid>.Instance.mGetRandomPos(), 
 			Dir.Up, 5.5f, 1.5f);
 	}
 }

@@ -72,8 +72,8 @@ public class Prop06 : PropBase<Prop06> {
 	}
 
 	void LaunchGold(IPoint point) {
-		_propEffect = Instantiate(_res, _frogEmitter.position, Quaternion.identity) as GameObject;
+		_propEffect = Instantiate(_res, _frogEmitter.position, Quaternion.identity);
 		_propEffect.GetComponent <PropEmitter>().mStart(_frog, _frogSprite, _frogEmitter.position, 
-			(Vector3) ManageTemplate <IGrid>.Instance.mGetPos(point), Dir.Up, 5.5f, 1.5f);
+			ManageTemplate <IGrid>.Instance.mGetPos(point), Dir.Up, 5.5f, 1.5f);
 	}
 }

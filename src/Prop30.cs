@@ -38,7 +38,7 @@ public class Prop30 : PropBase<Prop30>
 
     void Start()
     {
-        _originPos = (Vector2)transform.position;
+        _originPos = transform.position;
         Init();
         _ani = gameObject.GetComponent<Animator>();
         _counter = 0;
@@ -49,7 +49,7 @@ public class Prop30 : PropBase<Prop30>
         _audio_airborne = new mAudio(gameObject, false, _audioData.UFO[1]);
         _audio_die = new mAudio(gameObject, false, _audioData.UFO[2]);
         _audio_hit = new mAudio(gameObject, false, _audioData.PowerWave);
-        mAudio _audio_dropout = new mAudio(gameObject, false, _audioData.PropDrop);
+        new mAudio(gameObject, false, _audioData.PropDrop);
     }
 
     void Update()

@@ -133,8 +133,8 @@ public class PropGenerator : ManageTemplate<PropGenerator> {
 		// 获取ID
 		int i = GetCurrentID();
 
-		_propEffect = Object.Instantiate(_res, _propIcon.mFirstPos, Quaternion.identity) as GameObject;
-		_propEffect.GetComponent <PropEmitter>().mStart(_props [i], _propSpriteArray [i], _propIcon.mFirstPos, (Vector3) ManageTemplate <IGrid>.Instance.mGetRandomPos(_area [i]), 
+		_propEffect = Object.Instantiate(_res, _propIcon.mFirstPos, Quaternion.identity);
+		_propEffect.GetComponent <PropEmitter>().mStart(_props [i], _propSpriteArray [i], _propIcon.mFirstPos, ManageTemplate <IGrid>.Instance.mGetRandomPos(_area [i]), 
 			Dir.Up, 5.5f, 1.5f);
 
 		_cd = true;

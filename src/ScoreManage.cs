@@ -48,9 +48,9 @@ public class ScoreManage : ManageTemplate<ScoreManage>
         _imgHP = GameObject.Find("GameCanvas/SceneUI/HPgroup/HP").GetComponent<Image>();
         _txtScore.text = IMathf.ThousandSeparator(_score);
         if (ManageTemplate<BaseDatas>.Instance.mCurrentLanguage == BaseDatas.LANGUAGE.CN || ManageTemplate<BaseDatas>.Instance.mCurrentLanguage == BaseDatas.LANGUAGE.CNT)
-            _txtBest.text = "最高分:" + IMathf.ThousandSeparator(_best).ToString();
+            _txtBest.text = "最高分:" + IMathf.ThousandSeparator(_best);
         else
-            _txtBest.text = "BEST:" + IMathf.ThousandSeparator(_best).ToString();
+            _txtBest.text = "BEST:" + IMathf.ThousandSeparator(_best);
 
         // With all props unlocked, gold is no longer counted, so the gold text shows a fixed label
         // instead.
@@ -141,9 +141,9 @@ public class ScoreManage : ManageTemplate<ScoreManage>
         {
             ManageTemplate<IPrefsManage>.Instance.mBest = _score;
             if (ManageTemplate<BaseDatas>.Instance.mCurrentLanguage == BaseDatas.LANGUAGE.CN || ManageTemplate<BaseDatas>.Instance.mCurrentLanguage == BaseDatas.LANGUAGE.CNT)
-                _txtBest.text = "最高分:" + IMathf.ThousandSeparator(_score).ToString();
+                _txtBest.text = "最高分:" + IMathf.ThousandSeparator(_score);
             else
-                _txtBest.text = "BEST:" + IMathf.ThousandSeparator(_score).ToString();
+                _txtBest.text = "BEST:" + IMathf.ThousandSeparator(_score);
         }
     }
     #endregion
