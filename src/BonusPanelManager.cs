@@ -60,7 +60,7 @@ public class BonusPanelManager : PanelBehaviour
 
             // Nothing changes when the text does not match a code, so the previous indicator state
             // is kept.
-            if (ChackCode(_txt_input.text))
+            if (CheckCode(_txt_input.text))
             {
                 if (IsNotUsed(_txt_input.text))
                 {
@@ -76,7 +76,7 @@ public class BonusPanelManager : PanelBehaviour
         }
     }
 
-    private bool ChackCode(string code)
+    private bool CheckCode(string code)
     {
         foreach (string i in _redeemCode)
         {
@@ -110,7 +110,7 @@ public class BonusPanelManager : PanelBehaviour
 
     public void Btn_OK()
     {
-        if (ChackCode(_txt_input.text))
+        if (CheckCode(_txt_input.text))
         {
             if (IsNotUsed(_txt_input.text))
             {

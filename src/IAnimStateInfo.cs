@@ -3,7 +3,7 @@ using UnityEngine;
 public class IAnimStateInfo
 {
 	private AnimatorStateInfo _info;
-	private bool _isInTraned = true;
+	private bool _wasInTransition = true;
 
 	/// <summary>
 	/// Checks layer 0 only. normalizedTime above 1 means the named state has played at least once
@@ -41,11 +41,11 @@ public class IAnimStateInfo
 		if (ani.IsInTransition (0)) 
 		{
 			//进入过度状态
-			_isInTraned = true;
+			_wasInTransition = true;
 		} else {
 			_info = ani.GetCurrentAnimatorStateInfo (0);
-			if (_info.length > 1 && _info.normalizedTime > 1.0f && _isInTraned) {
-				_isInTraned = false;
+			if (_info.length > 1 && _info.normalizedTime > 1.0f && _wasInTransition) {
+				_wasInTransition = false;
 				return true;
 			}
 		}				

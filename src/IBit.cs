@@ -53,13 +53,13 @@ public static class IBit
     //取反：a ^ (1 << k)
     //取值：a & (1 << k)
 
-    public static int SetInt(int number, int from, int to, bool isTure)
+    public static int SetInt(int number, int from, int to, bool isTrue)
     {
         int temp = 0;
         for (int i = 0; i < to - from + 1; i++)
             temp |= (1 << (i & 31));
 
         temp <<= from - 1;
-        return isTure ? number | temp : number & ~temp;
+        return isTrue ? number | temp : number & ~temp;
     }
 }

@@ -27,13 +27,13 @@ public class ITime
     }
 
     /// <summary>
-    /// Fires on the first call after more than DlayTime seconds in total; the time past the limit
+    /// Fires on the first call after more than delayTime seconds in total; the time past the limit
     /// is dropped.
     /// </summary>
-    public bool mDeltaTime(float DlayTime)
+    public bool mDeltaTime(float delayTime)
     {
         _tempTime += Time.deltaTime;
-        if (_tempTime > DlayTime)
+        if (_tempTime > delayTime)
         {
             _tempTime = 0;
             return true;

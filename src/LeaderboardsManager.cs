@@ -22,7 +22,7 @@ public class LeaderboardsManager : ControllerSingleton<LeaderboardsManager>
             Social.localUser.LoadFriends( new Action<bool>( HandleFriendsLoaded ) );
     }
 
-    void HandleFriendsLoaded(bool succes)
+    void HandleFriendsLoaded(bool success)
     {
         foreach (IUserProfile profile in Social.localUser.friends)
         {

@@ -38,14 +38,14 @@ public class Prop00 : PropBase <Prop00> {
 				PopupScore(_pos, _increaseGoldNumber);
 				
 			if (_increaseScore != -1)
-				SetScroe(_increaseScore, _increaseGoldNumber);
+				SetScore(_increaseScore, _increaseGoldNumber);
 
 			if (_increaseBody != -1)
 				AddSnakeBody(_increaseBody);
 
 			if (_isClearGenerator) {
 				DeleteInList(gameObject);
-				DestoryCollider <CircleCollider2D>(gameObject.GetComponent <CircleCollider2D>());
+				DestroyCollider <CircleCollider2D>(gameObject.GetComponent <CircleCollider2D>());
 			}
 
 			// 道具攻击

@@ -25,7 +25,7 @@ public class Prop01 : PropBase <Prop01> {
 			// Removing from the list lets the generator spawn the next item; the collider goes so
 			// the pickup cannot fire twice.
 			DeleteInList(gameObject);
-			DestoryCollider <PolygonCollider2D>(gameObject.GetComponent <PolygonCollider2D>());
+			DestroyCollider <PolygonCollider2D>(gameObject.GetComponent <PolygonCollider2D>());
 
 			Event_Destroy(2f);	// 销毁
 		}

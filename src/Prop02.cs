@@ -36,7 +36,7 @@ public class Prop02 : PropBase <Prop02> {
 
 	#region Audio
 		CALNELIA.Audio.AudioDatas _audioData;
-		CALNELIA.Audio.mAudio _audio_collde;
+		CALNELIA.Audio.mAudio _audio_collide;
 		CALNELIA.Audio.mAudio _audio_die;
 	#endregion
 
@@ -63,7 +63,7 @@ public class Prop02 : PropBase <Prop02> {
 		_res = Resources.Load<GameObject>("Prefabs/Props/PropParaCurve");
 
 		_audioData = ManageTemplate <CALNELIA.Audio.AudioDatas>.Instance;
-		_audio_collde = new CALNELIA.Audio.mAudio(gameObject, false, _audioData.PaggyBank_collide, false);
+		_audio_collide = new CALNELIA.Audio.mAudio(gameObject, false, _audioData.PaggyBank_collide, false);
 		_audio_die = new CALNELIA.Audio.mAudio(gameObject, false, _audioData.PropDie, false);
 		new CALNELIA.Audio.mAudio(gameObject, false, _audioData.PropDrop, false).Play();
 	}
@@ -107,9 +107,9 @@ public class Prop02 : PropBase <Prop02> {
 					_srNum.sprite = null;
 					_ani.SetTrigger("die");
 					LaunchGold();
-					DestoryCollider <PolygonCollider2D>(gameObject.GetComponent <PolygonCollider2D>());
+					DestroyCollider <PolygonCollider2D>(gameObject.GetComponent <PolygonCollider2D>());
 					DeleteInList(gameObject);
-					_audio_collde.Play();
+					_audio_collide.Play();
 					_audio_die.Play();
 					yield break;
 				} else {
@@ -118,7 +118,7 @@ public class Prop02 : PropBase <Prop02> {
 					_srNum.sprite = _spriteNum[_counter];
 					LaunchGold();
 					_counter++;
-					_audio_collde.Play();
+					_audio_collide.Play();
 				}
 
 				yield return new WaitForSeconds(_cd);

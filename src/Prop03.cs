@@ -63,7 +63,7 @@ public class Prop03 : PropBase<Prop03> {
 					CameraShake();
 					_ani.SetTrigger("die");
 					DeleteInList(gameObject);
-					DestoryCollider <PolygonCollider2D>(gameObject.GetComponent <PolygonCollider2D>());
+					DestroyCollider <PolygonCollider2D>(gameObject.GetComponent <PolygonCollider2D>());
 
 					_audioMng.Play(AudioEatManager.ID.Eat);
 					_audioMng.Play(AudioEatManager.ID.Die);

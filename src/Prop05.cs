@@ -26,13 +26,13 @@ public class Prop05 : PropBase<Prop05> {
 			CameraShake();
 
 			DeleteInList(gameObject);
-			DestoryCollider <CircleCollider2D>(gameObject.GetComponent <CircleCollider2D>());
+			DestroyCollider <CircleCollider2D>(gameObject.GetComponent <CircleCollider2D>());
 
 			// 道具攻击
 			gameObject.GetComponent <Animator>().SetTrigger("zoomout");
 
 			PopupScore(transform.position, 1000);
-			SetScroe(1, 1000);
+			SetScore(1, 1000);
 		} else if (other.tag == "PlayerHeadTrigger") {
 			CameraShake();
 
@@ -43,7 +43,7 @@ public class Prop05 : PropBase<Prop05> {
 			_trigger.localPosition = Vector3.zero;
 
 			DeleteInList(gameObject);
-			DestoryCollider <CircleCollider2D>(gameObject.GetComponent <CircleCollider2D>());
+			DestroyCollider <CircleCollider2D>(gameObject.GetComponent <CircleCollider2D>());
 
 			// 道具攻击
 			gameObject.GetComponent <Animator>().SetTrigger("zoomout");

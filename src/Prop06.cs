@@ -53,7 +53,7 @@ public class Prop06 : PropBase<Prop06> {
 			MonoBehaviour.print(other.name);
 			CameraShake();
 
-			DestoryCollider <PolygonCollider2D>(gameObject.GetComponent <PolygonCollider2D>());
+			DestroyCollider <PolygonCollider2D>(gameObject.GetComponent <PolygonCollider2D>());
 			DeleteInList(gameObject);
 
 			// 道具攻击

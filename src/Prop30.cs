@@ -63,7 +63,7 @@ public class Prop30 : PropBase<Prop30>
         {
             _ani.SetTrigger("start");
             CameraShake();
-            DestoryCollider(gameObject.GetComponent<CircleCollider2D>());
+            DestroyCollider(gameObject.GetComponent<CircleCollider2D>());
             _audio_hit.Play();
             _audio_move.Play();
         }

@@ -23,7 +23,7 @@ public class Prop31 : PropBase<Prop31>
             _ani.SetTrigger("end");
             CameraShake();
             DeleteInList(gameObject);
-            DestoryCollider(gameObject.GetComponent<CircleCollider2D>());
+            DestroyCollider(gameObject.GetComponent<CircleCollider2D>());
         }
     }
 }

@@ -19,7 +19,7 @@ public class PropBase<T> : ControllerSingleton<T> where T : Component
 	/// <summary>
 	/// gold 为 -1 时不加金币
 	/// </summary>
-	protected void SetScroe(int score, int gold) {
+	protected void SetScore(int score, int gold) {
 		ScoreManage sm = ManageTemplate <ScoreManage>.Instance;
 		sm.mSetScoreUI(score);
 		if (gold != -1)
@@ -48,7 +48,7 @@ public class PropBase<T> : ControllerSingleton<T> where T : Component
 		ManageTemplate <PropGenerator>.Instance.RemovePropList(ob);
 	}
 
-	protected void DestoryCollider<C>(C collider) where C : Component {
+	protected void DestroyCollider<C>(C collider) where C : Component {
 		Destroy(collider);
 	}
 

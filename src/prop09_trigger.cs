@@ -58,8 +58,8 @@ public class prop09_trigger : PropBase<prop09_trigger>
         if (ControllerSingleton<CountdownPanel>.Instance.mGetEnd())
         {
             enabled = false;
-            DestoryCollider(gameObject.GetComponent<CircleCollider2D>());
-            StartCoroutine(DoENarrowHead());
+            DestroyCollider(gameObject.GetComponent<CircleCollider2D>());
+            StartCoroutine(DoNarrowHead());
             _audio_die.Play();
         }
     }
@@ -90,7 +90,7 @@ public class prop09_trigger : PropBase<prop09_trigger>
         }
     }
 
-    IEnumerator DoENarrowHead()
+    IEnumerator DoNarrowHead()
     {
         while (true)
         {

@@ -4,7 +4,7 @@ public class z_number : ControllerSingleton<z_number>
 {
     public bool _isStart, _isEnd;
     public int _minValue, _maxValue;
-    [HideInInspector] public int _godNum;
+    [HideInInspector] public int _goldNum;
     public SpriteRenderer[] _numRenderers, _bnumRenderers;//SpriteRenderers数组
     public Sprite[] _numSprites, _bnumSprites;//不同Sprite数组
     private int _num1, _num2, _num3, _bnum;
@@ -60,7 +60,7 @@ public class z_number : ControllerSingleton<z_number>
             _num3 = Random.Range(0, 10);
         }
 
-        _godNum = _num1 * 100 + _num2 * 10 + _num3;
+        _goldNum = _num1 * 100 + _num2 * 10 + _num3;
 
         // _numSprites must hold as many entries as _maxValue+1, and at least 10.
         _numRenderers[0].sprite = _numSprites[_num1];//让三个数字的Sprite等于定好的数

@@ -47,14 +47,14 @@ public class DecorationTests
         Assert.Equal(1 - 5f / 45, Play.Get<CanvasGroup>("PurchaseCanvas/PurchasePanel/List/Item2").alpha, 3);
 
         var machine = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Props/Props/prop20")).GetComponent<z_number>();
-        Assert.InRange(machine._godNum, 500, 1500);
+        Assert.InRange(machine._goldNum, 500, 1500);
         Assert.False(machine._numRenderers[0].enabled);
         Play.Frames(4);
         Assert.Equal("BlurNum3", machine._bnumRenderers[2].sprite.name);
         Play.Frames(26);
         Assert.True(machine._numRenderers[0].enabled);
         Assert.False(machine._numRenderers[1].enabled);
-        Assert.Equal("Num" + machine._godNum / 100, machine._numRenderers[0].sprite.name);
+        Assert.Equal("Num" + machine._goldNum / 100, machine._numRenderers[0].sprite.name);
         Play.Frames(20);
         Assert.True(machine._numRenderers[2].enabled);
     }
