@@ -152,7 +152,7 @@ public class BuyPrizeBase : ManageTemplate<BuyPrizeBase>
     /// <summary>
     /// Sets the same end state that Purchase_Gold reaches after the 32nd prop.
     /// </summary>
-    public void purchase_PropsUnlockAll()
+    public void Purchase_PropsUnlockAll()
     {
         _prefs.mIsAllPropsUnlocked = true;
         _prefs.mPropUnlockData = BaseDatas.mMaximumProp;
@@ -160,7 +160,7 @@ public class BuyPrizeBase : ManageTemplate<BuyPrizeBase>
         _prefs.mGold = -1;
 
     }
-    public void YouAreMyDad()
+    public void Purchase_UnlockAll()
     {
         _prefs.mGold = -1;
         _prefs.mPropUnlockData = BaseDatas.mMaximumProp;

@@ -4,7 +4,7 @@ public class CloudClick : MonoBehaviour
 {
     public Transform _sub;
 
-    private float _fd;
+    private float _sway;
 
     public float _speed = 15;
 
@@ -18,8 +18,8 @@ public class CloudClick : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        _fd = Mathf.Sin(Time.time * 5);
-        _sub.rotation = Quaternion.Euler(new Vector3(0, 0, _fd * _speed));
-        transform.position = new Vector2(transform.position.x, transform.position.y + (_fd / 50));
+        _sway = Mathf.Sin(Time.time * 5);
+        _sub.rotation = Quaternion.Euler(new Vector3(0, 0, _sway * _speed));
+        transform.position = new Vector2(transform.position.x, transform.position.y + (_sway / 50));
     }
 }

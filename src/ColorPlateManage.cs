@@ -14,7 +14,7 @@ public class ColorPlateManage : ManageTemplate<ColorPlateManage>
 
 	private int _colorNum = 65;
 
-	private int _index = 300;//图像数;
+	private int _count = 300;//图像数;
 
 	/// <summary>
 	/// Each colour is multiplied by this, which dims RGB to 80% and sets alpha to 0.9.
@@ -22,10 +22,10 @@ public class ColorPlateManage : ManageTemplate<ColorPlateManage>
 	private Color _m = new Color(0.8f,0.8f,0.8f,0.9f);//整体亮度系数
 
 	public ColorPlateManage (){
-		_colorPalette = new Color[_index];
+		_colorPalette = new Color[_count];
 
 		// num starts at 0 here, so the six loops fill indices 0 to 299 exactly.
-		if (num >= _index) {
+		if (num >= _count) {
 			num = 0;//防止越界
 		}
 
@@ -63,7 +63,7 @@ public class ColorPlateManage : ManageTemplate<ColorPlateManage>
 
 	public int mCount{
 		get{
-			return _index;
+			return _count;
 		}
 	}
 

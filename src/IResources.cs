@@ -31,19 +31,19 @@ public static class IResources
     {
         UnityEngine.Object[] objects = Resources.LoadAll(path);
         int i = 0;
-        List<GameObject> spriteList = new List<GameObject>();
+        List<GameObject> objectList = new List<GameObject>();
         for (var j = 0; j < objects.Length; ++j)
         {
             if (objects[j].name.StartsWith(name))
             {
-                spriteList.Add(objects[j] as GameObject);
+                objectList.Add(objects[j] as GameObject);
                 if (count != 0)
                 {
-                    if (++i >= count) return spriteList.ToArray();
+                    if (++i >= count) return objectList.ToArray();
                 }
             }
         }
 
-        return spriteList.ToArray();
+        return objectList.ToArray();
     }
 }

@@ -24,8 +24,8 @@ public class IScrollAvatarEffect : ManageTemplate<IScrollAvatarEffect>
     {
         _isi = ManageTemplate<IScrollInit>.Instance;
         _isa = ControllerSingleton<IScrollAvatarManage>.Instance;
-        _io = ManageTemplate<IPrefsManage>.Instance;
-        _currentID = _io.mCurrentHero;
+        _prefs = ManageTemplate<IPrefsManage>.Instance;
+        _currentID = _prefs.mCurrentHero;
         InitScaleAvatar();
     }
 
@@ -46,8 +46,8 @@ public class IScrollAvatarEffect : ManageTemplate<IScrollAvatarEffect>
             // Items further than 20 units from centre are off screen and keep their scale.
             if (rt.position.x > 20.0f || rt.position.x < -20.0f) continue;
             // Scale comes from distance to centre over 27, so the centred item uses curve(0).
-            float mScale = ControllerSingleton<AvatarPanelManage>.Instance.mScaleCurve.Evaluate(Mathf.Abs(rt.position.x) / _viewWidth);
-            rt.parent.localScale = new Vector3(mScale, mScale, mScale);
+            float scale = ControllerSingleton<AvatarPanelManage>.Instance.mScaleCurve.Evaluate(Mathf.Abs(rt.position.x) / _viewWidth);
+            rt.parent.localScale = new Vector3(scale, scale, scale);
         }
     }
 
@@ -82,7 +82,7 @@ public class IScrollAvatarEffect : ManageTemplate<IScrollAvatarEffect>
     {
         // Scales seven slots, three either side of the saved hero, matching the values in
         // _initScaleValue; indices outside 0–31 are skipped.
-        int count = _io.mCurrentHero - 3;
+        int count = _prefs.mCurrentHero - 3;
         for (int i = 0; i < 7; i++)
         {
             if (count >= 0 && count < BaseDatas.mMaximumAvatar)
@@ -97,7 +97,7 @@ public class IScrollAvatarEffect : ManageTemplate<IScrollAvatarEffect>
     private float[]			_initScaleValue = new float[] { 0.1729606f, 0.3017392f, 0.6090331f, 1.0f, 0.6090331f, 0.3017392f, 0.1729606f };
     private IScrollInit		_isi;
     private IScrollAvatarManage _isa;
-    private IPrefsManage 	_io;
+    private IPrefsManage 	_prefs;
     private const float		_viewWidth = 27.0f;
     private int 		_currentID;
     private int 		_lastID;

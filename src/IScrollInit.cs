@@ -61,7 +61,7 @@ public class IScrollInit : ManageTemplate<IScrollInit>
         _avatarNameArray = _bd.mAvatarNameArray;
         _propNameArray = _bd.mPropNameArray;
         _propPriceArray = _bd.mPropPriceArray;
-        _rolePruchase = _prefs.mGetHeroAllPurchaseData(); //获取全部角色内容
+        _rolePurchase = _prefs.mGetHeroAllPurchaseData(); //获取全部角色内容
         InitAvatar();
         InitProps();
     }
@@ -80,7 +80,7 @@ public class IScrollInit : ManageTemplate<IScrollInit>
             mAvatarName.text = _avatarNameArray[_prefs.mCurrentHero];
             
             // Unbought heroes get the lock material and a gold tint; bought ones show plain.
-            if (_rolePruchase[i])
+            if (_rolePurchase[i])
             {
                 _avatarElement[i].GetComponent<Image>().material = null;
                 _avatarElement[i].GetComponent<Image>().color = Color.white;
@@ -97,13 +97,13 @@ public class IScrollInit : ManageTemplate<IScrollInit>
     private void InitProps()
     {
         // Props with an index below the unlock count are unlocked; the rest are locked.
-        int mLimit = _prefs.mPropUnlockData;
+        int limit = _prefs.mPropUnlockData;
         for (int i = 0; i < BaseDatas.mMaximumProp; i++)
         {
             _propElement[i] = _srProp.GetChild(i);
             _propElement[i].GetChild(1).GetChild(0).GetComponent<Text>().text = IMathf.ThousandSeparator(_propPriceArray[i]);
             _propElement[i].GetChild(2).GetComponent<Text>().text = _propNameArray[i];
-            if (i < mLimit)
+            if (i < limit)
             {
                 _propElement[i].GetChild(1).gameObject.SetActive(false);
                 _propElement[i].GetChild(2).gameObject.SetActive(true);
@@ -148,6 +148,6 @@ public class IScrollInit : ManageTemplate<IScrollInit>
     private string[] _propNameArray;
     private IPrefsManage _prefs;
     private BaseDatas _bd;
-    private bool[] _rolePruchase;
+    private bool[] _rolePurchase;
     private int _colorNum;
 }

@@ -55,7 +55,7 @@ public class PurchasePanelManage : PanelBehaviour
     public void Btn_Buy(int id)
     {
         // The loading panel stays open until Update sees a result.
-        _purchase.Buy(SetButtonID(id));
+        _purchase.Buy(GetProductID(id));
         _loadingPanel.SetBool("IsOpen", true);
         _menuAudio.ButtonDown();
 
@@ -71,7 +71,7 @@ public class PurchasePanelManage : PanelBehaviour
     /// Maps button indices to product indices: 0 to 0, 1 to 3, 2 to 2, 3 to 1. Any other value maps
     /// to 0.
     /// </summary>
-    int SetButtonID(int id)
+    int GetProductID(int id)
     {
         int temp = 0;
         if (id == 0)

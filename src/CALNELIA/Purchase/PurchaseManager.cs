@@ -107,14 +107,14 @@ namespace CALNELIA.Purchase
             else if (string.Equals(args.purchasedProduct.definition.id, _productID_other[2], System.StringComparison.Ordinal))
             {
                 Debug.Log("解锁所有道具!");
-                _buy.purchase_PropsUnlockAll();
+                _buy.Purchase_PropsUnlockAll();
                 State = PurchaseState.Finished;
             }
             //解锁所有(你看到的所有东西!)
             else if (string.Equals(args.purchasedProduct.definition.id, _productID_other[3], System.StringComparison.Ordinal))
             {
                 Debug.Log("解锁所有一切你看到的东西!");
-                _buy.YouAreMyDad();
+                _buy.Purchase_UnlockAll();
                 State = PurchaseState.Finished;
             }
             //购买失败!
