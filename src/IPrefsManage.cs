@@ -134,8 +134,8 @@ public class IPrefsManage : ManageTemplate<IPrefsManage> {
 		mEffectiveNum = 0;
 		// Bit mask of owned heroes; the value 1 marks hero 0 as owned.
 		_heroUnlockData = 1;
-		// Prop unlock bit mask; only bit 2 (value 4) starts out set.
-		mPropUnlockData = 0x00000004;
+		// Count of unlocked props; the first four cost nothing and start unlocked.
+		mPropUnlockData = 4;
 		mIsMusic = mIsSound = true;
 		mCtrlMode = 0;
 	}

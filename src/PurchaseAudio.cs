@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the purchase sound, gated by the vertical position.
+/// Plays the edge sound outside the y range -15.6 to 9.4, once per press, as PropAudio does for x.
 /// </summary>
 public class PurchaseAudio : PropAudio
 {
@@ -9,10 +9,10 @@ public class PurchaseAudio : PropAudio
     {
         if (this.transform.position.y > 9.4f || this.transform.position.y < -15.6f)
             if (_isTrigger && _isBtnDown) return;
-        else
-        {
-            _audio.Play();
-            _isTrigger = true;
-        }
+            else
+            {
+                _audio.Play();
+                _isTrigger = true;
+            }
     }
 }
