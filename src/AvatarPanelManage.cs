@@ -79,7 +79,6 @@ public class AvatarPanelManage : ControllerSingleton<AvatarPanelManage>
         {
             _Failedpanel.SetTrigger("start");
             _loadingPanel.SetBool("IsOpen", false);
-            _loadingPanel.SetBool("IsOpen", false);
             _purchase.State = PurchaseManager.PurchaseState.Null;
         }
         #endregion
